@@ -1,0 +1,45 @@
+using UnityEngine;
+
+/// <summary>
+/// Spawns the hat under PlayerUpgrade when the Cheat_Hat preference is 1.
+/// </summary>
+public class CheatController : MonoBehaviour
+{
+	public GameObject cheat_Hat_Prefab;
+	private GameObject currentHat;
+	
+	private bool hatIsActive;
+
+	void Start ()
+	{
+		if(PlayerPrefs.GetInt("Cheat_Hat") == 1)
+		{
+			hatIsActive = true;
+			SpawnHat();
+		}
+		else
+		{
+			hatIsActive = false;
+		}
+	}
+	
+	void Update ()
+	{
+		bool now = true;
+		
+		// Respawns the hat if it was destroyed while the cheat is on.
+		if(hatIsActive == now && currentHat == null)		//doesnt need to be regenerated every time
+		{
+			SpawnHat();
+		}
+	}
+	
+	void SpawnHat()
+	{
+		var temp3 = (GameObject)(Instantiate(cheat_Hat_Prefab, GameObject.Find("PlayerUpgrade").transform.position, Quaternion.identity));
+		// Parenting makes the hat follow the player upgrade object.
+		temp3.transform.parent = GameObject.Find("PlayerUpgrade").transform;
+		temp3.transform.name = cheat_Hat_Prefab.name;
+		currentHat = temp3;
+	}
+}

@@ -1,0 +1,12 @@
+using System;
+
+/// <summary>
+/// Selectable songs, one through three.
+/// </summary>
+[Serializable]
+public enum Songs
+{
+    Song1,
+    Song2,
+    Song3,
+}

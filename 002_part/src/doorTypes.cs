@@ -1,0 +1,11 @@
+using System;
+
+/// <summary>
+/// Door opening modes: automatic or manual.
+/// </summary>
+[Serializable]
+public enum doorTypes
+{
+    Automatic,
+    Manual,
+}
