@@ -1,7 +1,5 @@
 using UnityEngine;
 
-public enum yAlignmentOptions {First, Second, Third, Forth, Fifth}
-public enum xAlignmentOptions {Left, Center, Right}
 
 public class CheatsGUIPositioning : MonoBehaviour
 {
