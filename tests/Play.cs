@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -24,6 +25,22 @@ public abstract class Play
 	}
 
 	protected static T Add<T>(string name) where T : Component { return new GameObject(name).AddComponent<T>(); }
+
+	// A scene as the editor loads it: objects built inactive, fields set, then all woken together.
+	readonly List<GameObject> scene = new List<GameObject>();
+	protected GameObject Build(string name, params System.Type[] components)
+	{
+		GameObject g = new GameObject(name);
+		g.SetActive(false);
+		foreach (System.Type t in components) g.AddComponent(t);
+		scene.Add(g);
+		return g;
+	}
+	protected void Open()
+	{
+		foreach (GameObject g in scene) g.SetActive(true);
+		scene.Clear();
+	}
 
 	protected static Texture2D Blank() { return new Texture2D(1, 1); }
 
