@@ -176,14 +176,14 @@ namespace UnityEngine
 			if (!states.ContainsKey(animation) && clip != null && clip.name == animation) AddClip(clip, animation);
 			AnimationState s = this[animation];
 			if (s == null) return false;
-			foreach (AnimationState o in states.Values) o.playing = false;
-			if (!s.playing && (s.time >= s.length || s.time < 0 || s.speed >= 0)) s.time = s.speed < 0 ? s.time : 0;
+			foreach (AnimationState o in states.Values) if (o != s) Rewind(o);
 			s.playing = true;
 			return true;
 		}
 		public void CrossFade(string animation) { Play(animation); }
 		public void CrossFade(string animation, float fadeLength) { Play(animation); }
-		public void Stop() { foreach (AnimationState s in states.Values) s.playing = false; }
+		public void Stop() { foreach (AnimationState s in states.Values) Rewind(s); }
+		static void Rewind(AnimationState s) { s.playing = false; s.time = 0; }
 		public bool isPlaying { get { return states.Values.Any(s => s.playing); } }
 		public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.playing; }
 
@@ -198,7 +198,7 @@ namespace UnityEngine
 					s.time += dt * s.speed;
 					WrapMode w = s.wrapMode != WrapMode.Default ? s.wrapMode : a.wrapMode;
 					if (w == WrapMode.Loop || w == WrapMode.ClampForever) continue;
-					if (s.time > s.length || s.time < 0) { s.playing = false; s.time = Mathf.Clamp(s.time, 0, s.length); }
+					if (s.time > s.length || s.time < 0) Rewind(s);
 				}
 			}
 		}
