@@ -286,7 +286,7 @@ namespace UnityEngine
 			for (Type t = from.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsNotSerialized || !(engine || f.IsPublic || f.IsDefined(typeof(SerializeField), false))) continue;
+					if (f.IsDefined(typeof(NonSerializedAttribute), false) || !(engine || f.IsPublic || f.IsDefined(typeof(SerializeField), false))) continue;
 					f.SetValue(to, Remap(f.GetValue(from), map));
 				}
 			if (from is Behaviour) ((Behaviour)to).enabled = ((Behaviour)from).enabled;
