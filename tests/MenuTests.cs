@@ -153,6 +153,28 @@ public class MenuTests : Play
 	}
 
 	[Fact]
+	public void CreditsFadeThroughTheirPagesAndATouchSkipsThemOpeningNothing()
+	{
+		PlayerPrefs.SetInt("MediaUnlocked", 1);
+		LoadMenu();
+		Open(extrasButton);
+		Tap(Centre(creditsButton));
+		Host.Run(1.5f);
+		GUIText text = credits.guiText;
+		Assert.Contains("Programmer", text.text);
+		Assert.InRange(text.color.a, 0.3f, 0.7f);
+		Host.Run(6);
+		Assert.Contains("Sound Designer", text.text);
+		Tap(Centre(concepts));
+		Host.Run(3);
+		Assert.False(credits.activeSelf);
+		Assert.Contains("Sound Designer", text.text);
+		Assert.False(media.activeSelf);
+		Assert.Equal(1f, back.color.a);
+		Assert.True(touch.canTouch);
+	}
+
+	[Fact]
 	public void MediaOpensOnceUnlockedAndItsItemsToggleOrLoadTheLastScene()
 	{
 		LoadMenu();

@@ -41,8 +41,9 @@ public class MediaManager : MonoBehaviour
 							guiTexture.texture = activeTex;
 						if(Input.GetTouch(t).phase == TouchPhase.Ended){
 							guiTexture.texture = unlocked;
-							// Releasing a touch over the button opens the media menu.
-							StartCoroutine(menuFadeScript.ExtrasToMedia());
+							// Releasing a touch over the button opens the media menu while touch is allowed.
+							if(touchContScript.canTouch)
+								StartCoroutine(menuFadeScript.ExtrasToMedia());
 						}
 					}
 				}
