@@ -123,7 +123,7 @@ public class PausedButtonsScript : MonoBehaviour
 								{ }
 								else
 								{
-									// Each pause costs one life outside the HUB scene.
+									// Outside the HUB scene a pause flashes the lives display; -1 keeps its number.
 									livesScript.LivesUpdate(-1);
 								}
 								
