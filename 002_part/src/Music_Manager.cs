@@ -89,10 +89,10 @@ public class Music_Manager
 					audio.loop = true; //This will loop song3
 				}
 			} 
-			else //This randomly picks the ambient to show up. It loops into this as well so there will be a brief pause before anymore music (ambient or song) is played.
+			else if (this.BGM == 0) //This randomly picks the ambient to show up. It loops into this as well so there will be a brief pause before anymore music (ambient or song) is played.
 			{
-				// BGM becomes 2 inside the coroutine, so this branch does not start another
-				// coroutine each frame while waiting.
+				// Runs only while BGM is 0: PickSongAmbient sets 2 while it waits, so one wait runs
+				// at a time.
 				StartCoroutine (this.PickSongAmbient (Random.Range (5, 20)));
 			}
 		}

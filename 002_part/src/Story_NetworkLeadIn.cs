@@ -93,9 +93,8 @@ public class Story_NetworkLeadIn : MonoBehaviour
             yield return null;
             t += Time.deltaTime / 0.5f;
         }
-        // Holds the subtitle for the music clip's length minus 4 seconds, not the voice clip's, so
-        // the timing follows whatever music is playing.
-        yield return new WaitForSeconds(musicSource.audio.clip.length - 4);
+        // Holds the subtitle for the voice clip's length minus 4 seconds, as NetworkLeadIn waits.
+        yield return new WaitForSeconds(avaNetwork.length - 4);
         float t2 = 0f;
         while(t2 < 1f)
         {
