@@ -70,4 +70,68 @@ public class StoryTests : Play
 		Assert.Equal(0.9f, music.volume, 2);
 		Assert.Equal(2, PlayerPrefs.GetInt("Story_NetworkLeadIn"));
 	}
+
+	static GameObject Player(Vector3 at)
+	{
+		GameObject p = Make("Player", typeof(BoxCollider));
+		p.tag = "Player";
+		p.transform.position = at;
+		return p;
+	}
+
+	static float Alpha(GameObject g) { return g.renderer.material.color.a; }
+
+	static ObjectFadeCheck Wall(params GameObject[] pieces)
+	{
+		ObjectFadeCheck check = Make("WallTrigger", typeof(BoxCollider), typeof(ObjectFadeCheck)).GetComponent<ObjectFadeCheck>();
+		ObjectTransparency fader = Make("Wall", typeof(ObjectTransparency)).GetComponent<ObjectTransparency>();
+		fader.placeObjectsHere = pieces;
+		fader.mainShaderPath = "Diffuse";
+		fader.secondShaderPath = "Transparent/Diffuse";
+		fader.fadeCheckScript = check;
+		check.transparencyScripts = new[] { fader };
+		return check;
+	}
+
+	[Fact]
+	public void APlayerBehindAWallFadesItAndLeavingRestoresIt()
+	{
+		GameObject a = Make("WallA", typeof(MeshRenderer)), b = Make("WallB", typeof(MeshRenderer));
+		a.renderer.material.shader = b.renderer.material.shader = Shader.Find("Diffuse");
+		ObjectFadeCheck check = Wall(a, b);
+		GameObject player = Player(Vector3.zero);
+		Host.Run(1);
+		Assert.Equal(1f, Alpha(a));
+
+		check.SendMessage("OnTriggerEnter", player.collider);
+		Host.Run(0.75f);
+		Assert.Equal(0.65f, Alpha(b), 1);
+		Host.Run(1);
+		Assert.Equal(0.3f, Alpha(a), 1);
+		Assert.Equal("Transparent/Diffuse", b.renderer.material.shader.name);
+
+		check.SendMessage("OnTriggerExit", player.collider);
+		Assert.Equal(1f, Alpha(a));
+		Assert.Equal(1f, Alpha(b));
+		Assert.Equal("Diffuse", a.renderer.material.shader.name);
+	}
+
+	[Fact]
+	public void AWallLeftMidFadeOrStartingSeeThroughIsMadeWhole()
+	{
+		GameObject a = Make("WallA", typeof(MeshRenderer));
+		a.renderer.material.shader = Shader.Find("Transparent/Diffuse");
+		a.renderer.material.color = new Color(1, 1, 1, 0.3f);
+		ObjectFadeCheck check = Wall(a);
+		GameObject player = Player(Vector3.zero);
+		Host.Run(0.6f);
+		Assert.Equal(1f, Alpha(a));
+		Assert.Equal("Diffuse", a.renderer.material.shader.name);
+
+		check.SendMessage("OnTriggerEnter", player.collider);
+		Host.Run(0.5f);
+		check.SendMessage("OnTriggerExit", player.collider);
+		Host.Run(1.5f);
+		Assert.Equal(1f, Alpha(a));
+	}
 }

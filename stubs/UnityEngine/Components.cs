@@ -17,7 +17,14 @@ namespace UnityEngine
 
 	public sealed class Shader : Object
 	{
-		public static Shader Find(string name) { return new Shader { name = name }; }
+		static readonly Dictionary<string, Shader> shaders = new Dictionary<string, Shader>();
+		// The one shader asset of that name, the same object on every call.
+		public static Shader Find(string name)
+		{
+			Shader s;
+			if (!shaders.TryGetValue(name, out s)) shaders[name] = s = new Shader { name = name };
+			return s;
+		}
 	}
 
 	public class Material : Object
