@@ -134,4 +134,97 @@ public class StoryTests : Play
 		Host.Run(1.5f);
 		Assert.Equal(1f, Alpha(a));
 	}
+
+	static GameObject Hidden(string name, params System.Type[] components)
+	{
+		GameObject g = Make(name, components);
+		g.SetActive(false);
+		return g;
+	}
+
+	static HelpTipsFade Tip(HelperOptions type)
+	{
+		HelpTipsFade tip = Make("HelpTip", typeof(BoxCollider), typeof(HelpTipsFade)).GetComponent<HelpTipsFade>();
+		tip.helperType = type;
+		tip.helpfulTip = Make("Tip", typeof(MeshRenderer));
+		tip.helpfulTip.transform.parent = tip.transform;
+		return tip;
+	}
+
+	[Fact]
+	public void TipsFadeInAndOutAndFinishingTheTutorialSetsItsKey()
+	{
+		TutorialCheck check = null;
+		TutorialFinish finish = null;
+		Host.BuildScene = (i, n) =>
+		{
+			check = Build("TutorialCheck", typeof(TutorialCheck)).GetComponent<TutorialCheck>();
+			check.normalPlayer = Hidden("VEP");
+			check.tutorialPlayer = Player(Vector3.zero);
+			check.tutorialPlayer.SetActive(false);
+			finish = Build("TutorialEnd", typeof(BoxCollider), typeof(AudioSource), typeof(TutorialFinish)).GetComponent<TutorialFinish>();
+			finish.powerCouplings = Build("PowerCouplings", typeof(Animation));
+			foreach (string clip in new[] { "Plug_Hanging", "Plug_Connecting" }) finish.powerCouplings.animation.AddClip(Host.AnimClip(clip, 2), clip);
+			finish.powerCouplingsAudio = Host.Clip("Couplings", 2);
+			finish.avaAudio = Host.Clip("AvaWellDone", 3);
+			Build("MusicController", typeof(AudioSource)).audio.volume = 0.9f;
+			Open();
+		};
+		Host.LoadLevel(4);
+		GameObject player = check.tutorialPlayer;
+		Assert.True(player.activeSelf);
+		Assert.False(check.normalPlayer.activeSelf);
+		HelpTipsFade tip = Tip(HelperOptions.collider);
+		Host.Frame(0.02f);
+		Assert.True(finish.powerCouplings.animation.IsPlaying("Plug_Hanging"));
+
+		tip.SendMessage("OnTriggerEnter", player.collider);
+		Host.Run(0.5f);
+		Assert.Equal(0.5f, Alpha(tip.helpfulTip), 1);
+		Host.Run(0.6f);
+		Assert.True(Alpha(tip.helpfulTip) > 0.95f);
+		tip.SendMessage("OnTriggerExit", player.collider);
+		Host.Run(1.1f);
+		Assert.True(Alpha(tip.helpfulTip) < 0.05f);
+		Assert.True(tip.gameObject.activeSelf);
+
+		finish.SendMessage("OnTriggerEnter", player.collider);
+		Host.Run(1.1f);
+		Assert.True(finish.powerCouplings.animation.IsPlaying("Plug_Connecting"));
+		Assert.Equal(1, PlayerPrefs.GetInt("TutorialComplete"));
+		Host.Run(5.6f);
+		AudioSource bgm = GameObject.Find("MusicController").audio;
+		Assert.Equal(0.3f, bgm.volume, 1);
+		Assert.Equal("AvaWellDone", finish.audio.clip.name);
+		Host.Run(3.6f);
+		Assert.Equal(0.9f, bgm.volume, 1);
+
+		Host.LoadLevel(4);
+		Assert.True(check.normalPlayer.activeSelf);
+		Assert.False(check.tutorialPlayer.activeSelf);
+		Host.Frame(0.02f);
+		Assert.True(finish.powerCouplings.animation.IsPlaying("Plug_Connecting"));
+		finish.SendMessage("OnTriggerEnter", check.tutorialPlayer.collider);
+		Host.Run(1.1f);
+		Assert.False(finish.audio.isPlaying);
+	}
+
+	[Fact]
+	public void MoveAndPowerTipsOnlyFadeOutAndThenGo()
+	{
+		GameObject player = Player(Vector3.zero), powerObject = Hidden("PowerObject");
+		HelpTipsFade move = Tip(HelperOptions.move), power = Tip(HelperOptions.power);
+		power.powerScript = Make("Power", typeof(Power)).GetComponent<Power>();
+		power.powerScript.powerObject = powerObject;
+		move.SendMessage("OnTriggerEnter", player.collider);
+		Host.Run(0.5f);
+		Assert.Equal(1f, Alpha(move.helpfulTip));
+		Assert.Equal(1f, Alpha(power.helpfulTip));
+
+		move.SendMessage("OnTriggerExit", player.collider);
+		powerObject.SetActive(true);
+		Host.Run(1.1f);
+		Assert.True(Alpha(move.helpfulTip) < 0.05f && Alpha(power.helpfulTip) < 0.05f);
+		Assert.False(move.gameObject.activeSelf || power.gameObject.activeSelf);
+	}
 }
