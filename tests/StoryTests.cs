@@ -227,4 +227,98 @@ public class StoryTests : Play
 		Assert.True(Alpha(move.helpfulTip) < 0.05f && Alpha(power.helpfulTip) < 0.05f);
 		Assert.False(move.gameObject.activeSelf || power.gameObject.activeSelf);
 	}
+
+	static AvaLookatScript Ava()
+	{
+		AvaLookatScript ava = Make("Ava", typeof(AudioSource), typeof(AvaLookatScript)).GetComponent<AvaLookatScript>();
+		ava.screenTrans = new[] { Make("Screen").transform };
+		ava.screenTrans[0].position = new Vector3(-10, 0, 0);
+		ava.avaAudio = Host.Clip("AvaHello", 2);
+		ava.colliderGO = Hidden("AvaCollider");
+		return ava;
+	}
+
+	static AvaSpeechOptions Speech(Transform ava, GameObject player)
+	{
+		PlayerPrefs.SetFloat("MusicSetting", 0.9f);
+		Make("Music", typeof(AudioSource), typeof(MixerVolumeController));
+		AvaSpeechOptions s = Make("AvaSpeech", typeof(GUIText), typeof(AudioSource), typeof(AvaSpeechOptions)).GetComponent<AvaSpeechOptions>();
+		foreach (System.Reflection.FieldInfo f in typeof(AvaSpeechOptions).GetFields())
+			if (f.FieldType == typeof(AudioClip)) f.SetValue(s, Host.Clip(f.Name, 2));
+		s.avaTrans = ava;
+		s.vepTrans = player.transform;
+		s.consoleTrans = Make("Console").transform;
+		s.consoleTrans.position = new Vector3(0, 0, 30);
+		s.colliderPart1 = Hidden("Part1");
+		s.colliderPart2 = Hidden("Part2");
+		s.colliderPart3 = Hidden("Part3");
+		s.moveHelper = Make("MoveHelper", typeof(MeshRenderer));
+		return s;
+	}
+
+	[Fact]
+	public void AvaTalksThroughTheIntroThenTurnsToThePlayerAndGreets()
+	{
+		GameObject player = Player(new Vector3(0, 0, 20));
+		AvaLookatScript ava = Ava();
+		AvaSpeechOptions speech = Speech(ava.transform, player);
+		AudioSource music = GameObject.Find("Music").audio;
+		Host.Run(2.5f);
+		Assert.Equal("Hello Virtual Exploration Program!\nMy name is Ava.", speech.guiText.text);
+		Assert.True(speech.guiText.color.a > 0.9f);
+		Assert.Equal("progress0part0Voice", speech.audio.clip.name);
+		Assert.True(speech.audio.isPlaying);
+		Assert.Equal(0.3f, music.volume, 1);
+		Assert.Equal(0f, Alpha(speech.moveHelper));
+		Host.Run(12);
+		Assert.Equal(0f, speech.guiText.color.a);
+		Assert.Equal(1f, Alpha(speech.moveHelper));
+		Assert.False(speech.colliderPart1.activeSelf);
+		Assert.Equal(0.9f, music.volume, 2);
+
+		player.transform.position = new Vector3(7, 0, 0);
+		Host.Run(2);
+		Assert.True(Vector3.Angle(ava.transform.forward, Vector3.right) < 5);
+		Assert.Equal("AvaHello", ava.audio.clip.name);
+		Assert.True(ava.audio.isPlaying);
+		Assert.StartsWith("Well done Virt", speech.guiText.text);
+	}
+
+	[Fact]
+	public void AvaGreetsOncePerApproachAndNotWhileHerColliderStands()
+	{
+		AvaLookatScript ava = Ava();
+		GameObject player = Player(new Vector3(7, 0, 0));
+		Host.Run(1);
+		Assert.True(ava.audio.isPlaying);
+		System.Func<float, bool> greetsAfter = x =>
+		{
+			ava.audio.Stop();
+			player.transform.position = new Vector3(x, 0, 0);
+			Host.Run(1);
+			player.transform.position = new Vector3(7, 0, 0);
+			Host.Run(1);
+			return ava.audio.isPlaying;
+		};
+		Assert.False(greetsAfter(11));
+		Assert.True(greetsAfter(13));
+		ava.colliderGO.SetActive(true);
+		Assert.False(greetsAfter(13));
+	}
+
+	[Fact]
+	public void AvaSpeaksAgainNearHerAndOnlyThenAtTheConsole()
+	{
+		GameObject player = Player(new Vector3(0, 0, 29));
+		AvaSpeechOptions speech = Speech(Make("Ava").transform, player);
+		Host.Run(15);
+		Assert.StartsWith("However", speech.guiText.text);
+		player.transform.position = new Vector3(0, 0, 9);
+		Host.Run(17.5f);
+		Assert.StartsWith("Make your way", speech.guiText.text);
+		Assert.False(speech.colliderPart2.activeSelf || speech.colliderPart3.activeSelf);
+		player.transform.position = new Vector3(0, 0, 28);
+		Host.Run(1.5f);
+		Assert.StartsWith("Good!", speech.guiText.text);
+	}
 }
