@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -320,5 +322,46 @@ public class StoryTests : Play
 		player.transform.position = new Vector3(0, 0, 28);
 		Host.Run(1.5f);
 		Assert.StartsWith("Good!", speech.guiText.text);
+	}
+
+	[Fact]
+	public void SoundFallsAwayWithThePlayersDistance()
+	{
+		GameObject player = Player(Vector3.zero);
+		VolumeController v = Make("Generator", typeof(AudioSource), typeof(VolumeController)).GetComponent<VolumeController>();
+		v.audioToControl = v.audio;
+		v.transform.position = new Vector3(0, 0, 5);
+		foreach (float[] zv in new[] { new[] { 0, 1f }, new[] { -7, 0.75f }, new[] { -30, 0f } })
+		{
+			player.transform.position = new Vector3(0, 0, zv[0]);
+			Host.Frame(0.02f);
+			Assert.Equal(zv[1], v.audio.volume);
+		}
+	}
+
+	[Fact]
+	public void WithMusicOnEachPickPlaysSongsAndEmptyListsFallBackToTheFirst()
+	{
+		PlayerPrefs.SetInt("BGM001", 1);
+		HashSet<int> picks = new HashSet<int>();
+		for (int seed = 1; picks.Count < 3; seed++)
+		{
+			GameObject g = Make("Music", typeof(AudioSource), typeof(Music_Manager));
+			Music_Manager m = g.GetComponent<Music_Manager>();
+			m.song1 = new[] { Host.Clip("Song1", 3) };
+			m.song2 = new AudioClip[0];
+			m.song3 = new[] { Host.Clip("Song3", 3) };
+			Random.seed = seed;
+			int pick = Random.Range(1, 4);
+			picks.Add(pick);
+			Random.seed = seed;
+			Host.Frame(0.02f);
+			Assert.Equal(pick == 3 ? "Song3" : "Song1", g.audio.clip.name);
+			Host.Run(3.1f);
+			Assert.True(g.audio.isPlaying);
+			Assert.Equal(pick == 3, g.audio.loop);
+			Object.Destroy(g);
+			Host.Frame(0.02f);
+		}
 	}
 }
