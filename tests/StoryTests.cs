@@ -364,4 +364,76 @@ public class StoryTests : Play
 			Host.Frame(0.02f);
 		}
 	}
+
+	[Fact]
+	public void FramesColoursLightsAndRotationsChangeOverTime()
+	{
+		Animation2DScript sign = Make("Sign", typeof(MeshRenderer), typeof(Animation2DScript)).GetComponent<Animation2DScript>();
+		sign.frames = new[] { Blank(), Blank(), Blank() };
+		MaterialFlicker glow = Add<MaterialFlicker>("Glow");
+		glow.material = new Material(Shader.Find("Transparent/Diffuse"));
+		ScreenFlicker screens = Add<ScreenFlicker>("Screens");
+		screens.screenMaterial = new Material(glow.material);
+		screens.color1 = Color.white;
+		SkyboxColorChange sky = Add<SkyboxColorChange>("Sky");
+		sky.materialToUse = new Material(glow.material);
+		sky.fadeDuration = 2;
+		sky.color1 = Color.red;
+		sky.color2 = Color.blue;
+		Standard_LightFlicker lamp = Make("Lamp", typeof(Light), typeof(Standard_LightFlicker)).GetComponent<Standard_LightFlicker>();
+		lamp.lightFlicker = lamp.light;
+		lamp.light.intensity = 0.3f;
+		lamp.intensityLow = 0.2f;
+		lamp.intensityHigh = 0.4f;
+		Add<Standard_Rotate>("Fan").rotationSpeed = new Vector3(0, 90, 0);
+
+		HashSet<Texture> frames = new HashSet<Texture>();
+		List<float> alphas = new List<float>(), greys = new List<float>(), lights = new List<float>();
+		for (int i = 0; i < 50; i++)
+		{
+			Host.Frame(0.02f);
+			frames.Add(sign.renderer.material.mainTexture);
+			alphas.Add(glow.material.color.a);
+			greys.Add(screens.screenMaterial.color.r);
+			lights.Add(lamp.light.intensity);
+		}
+		Assert.Equal(3, frames.Count);
+		Assert.All(alphas, a => Assert.InRange(a, 0.35f, 0.5f));
+		Assert.All(lights, l => Assert.InRange(l, 0.2f, 0.4f));
+		foreach (List<float> values in new[] { alphas, greys, lights }) Assert.True(values.Distinct().Count() > 10);
+		Color tint = sky.materialToUse.GetColor("_Tint");
+		Assert.Equal(0.5f, tint.r, 1);
+		Assert.Equal(0.5f, tint.b, 1);
+		Assert.Equal(90f, GameObject.Find("Fan").transform.eulerAngles.y, 1);
+	}
+
+	[Fact]
+	public void FollowersKeepTheirOffsetPivotsTurnOneWayAndPickupsGoOnce()
+	{
+		GameObject player = Player(Vector3.zero);
+		Standard_Follow drone = Add<Standard_Follow>("Drone");
+		drone.nameToFollow = "Player";
+		drone.customDistance = new Vector3(0, 2, 0);
+		Item_Rotator item = Add<Item_Rotator>("Item");
+		item.pivotRotate = item.yPivotRotate = item.zPivotRotate = true;
+		Standard_Pickup pickup = Make("Pickup", typeof(AudioSource), typeof(Standard_Pickup)).GetComponent<Standard_Pickup>();
+		pickup.pickupSound = Host.Clip("Ding", 1);
+		pickup.graphics = Make("Graphics");
+		pickup.particles = new[] { Add<ParticleEmitter>("Sparks"), Add<ParticleEmitter>("Glow") };
+		Host.Run(1);
+		Assert.Equal(Quaternion.Euler(0, 45, 0), item.transform.rotation);
+		player.transform.position = new Vector3(4, 0, 0);
+		Host.Frame(0.02f);
+		Assert.Equal(new Vector3(4, 2, 0), drone.transform.position);
+
+		pickup.SendMessage("OnTriggerEnter", player.collider);
+		Assert.False(pickup.graphics.activeSelf);
+		Assert.True(pickup.audio.isPlaying);
+		Assert.True(pickup.particles[0].maxEmission == 0 && pickup.particles[1].maxEmission == 0);
+		pickup.audio.Stop();
+		pickup.SendMessage("OnTriggerEnter", player.collider);
+		Assert.False(pickup.audio.isPlaying);
+		Host.Run(3);
+		Assert.False(pickup.gameObject.activeSelf);
+	}
 }
