@@ -279,7 +279,7 @@ namespace UnityEngine
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 		public void Rotate(float x, float y, float z, Space relativeTo) { Rotate(new Vector3(x, y, z), relativeTo); }
 		public void Translate(Vector3 t) { position += rotation * t; }
-		public void LookAt(Transform target) { LookAt(target.position); }
+		public void LookAt(Transform target) { if (target) LookAt(target.position); }
 		public void LookAt(Vector3 worldPosition)
 		{
 			Vector3 d = worldPosition - position;
