@@ -33,6 +33,45 @@ public abstract class LevelPlay : Play
 		pit.levelReciever = level;
 	}
 
+	// A sector with a bomb pod docked at (5, 0, 0), the bomb a prefab as the editor makes it.
+	protected Bomb_SpawnerPod BombLevel()
+	{
+		Level(Vector3.zero);
+		ScreenEffectGUI screen = Build("ScreenEffectGUI", typeof(GUITexture), typeof(ScreenEffectGUI)).GetComponent<ScreenEffectGUI>();
+		screen.cameraShakeScript = Build("ShakeCamera", typeof(CameraShake)).GetComponent<CameraShake>();
+		GameObject prefab = Host.Prefab("Bomb");
+		prefab.AddComponent<Rigidbody>().isKinematic = true;
+		prefab.AddComponent<BoxCollider>();
+		prefab.AddComponent<AudioSource>();
+		Bomb_Explosion b = prefab.AddComponent<Bomb_Explosion>();
+		b.bombGraphics = Child(prefab, "BombGraphics");
+		Clips(b.bombGraphics, "BombSetUp");
+		b.bombLight = Child(prefab, "BombLight", typeof(Light)).light;
+		b.explosionsPrefab = Host.Prefab("Explosion");
+		b.activationEffectPrefab = Host.Prefab("Activation");
+		b.fragBreakAudioPrefab = Host.Prefab("FragBreak");
+		b.fragBreakAudioPrefab.AddComponent<AudioSource>();
+		b.fragBreak = new[] { Host.Clip("f0", 1), Host.Clip("f1", 1), Host.Clip("f2", 1) };
+		GameObject dock = Build("BombDock");
+		dock.transform.position = new Vector3(5, 0, 0);
+		Bomb_SpawnerPod pod = Child(dock, "Pod", typeof(Bomb_Config), typeof(Bomb_SpawnerPod)).GetComponent<Bomb_SpawnerPod>();
+		pod.bombConfigScript = pod.GetComponent<Bomb_Config>();
+		pod.bombConfigScript.countdownTime = 3;
+		pod.bombPrefab = prefab;
+		pod.bombPodAnimation = pod.gameObject;
+		Clips(pod.gameObject, "BombDispense");
+		return pod;
+	}
+
+	// Runs frames until the bomb's graphics go out (blast or pit), at most ten seconds; the time taken.
+	protected static float UntilHidden(GameObject bomb)
+	{
+		float start = Time.time;
+		GameObject graphics = bomb.GetComponent<Bomb_Explosion>().bombGraphics;
+		while (graphics.activeSelf && Time.time < start + 10) Host.Frame(0.02f);
+		return Time.time - start;
+	}
+
 	protected RespawnVisual Visual(string name)
 	{
 		RespawnVisual v = Build(name, typeof(AudioSource), typeof(RespawnVisual)).GetComponent<RespawnVisual>();
@@ -72,7 +111,6 @@ public abstract class LevelPlay : Play
 		who.transform.position = trigger.transform.position;
 		trigger.SendMessage("OnTriggerEnter", who.collider);
 	}
-
 }
 
 public class LevelTests : LevelPlay
@@ -397,5 +435,98 @@ public class DoorTests : LevelPlay
 		Host.Run(0.1f);
 		Assert.False(door.doorIsOpen);
 		Assert.True(door.doorGameObject.animation.IsPlaying("Door_Close"));
+	}
+}
+
+public class TeleportAndBombTests : LevelPlay
+{
+	[Fact]
+	public void EnteringAPortalMovesThePlayerToTheExitAndNotStraightBack()
+	{
+		Level(Vector3.zero);
+		TeleporterConfig[] portal = new TeleporterConfig[2];
+		for (int i = 0; i < 2; i++)
+		{
+			portal[i] = Trigger<TeleporterConfig>("Portal", new Vector3(10 + 40 * i, 0, 0));
+			portal[i].transform.localScale = new Vector3(4, 4, 4);
+			TeleportOperator op = portal[i].gameObject.AddComponent<TeleportOperator>();
+			op.portalConfigScript = portal[i];
+			op.portalSound = Host.Clip("zap", 0.5f);
+		}
+		portal[0].exitPortal = portal[1].gameObject;
+		portal[1].exitPortal = portal[0].gameObject;
+		GameObject crate = Make("Crate", typeof(Rigidbody), typeof(BoxCollider));
+		Open();
+		Host.Frame(0.02f);
+
+		Enter(portal[0], Player);
+		Assert.Equal(new Vector3(50, 1, 1), Player.transform.position);
+		portal[1].SendMessage("OnTriggerEnter", Player.collider);
+		Host.Frame(0.02f);
+		Assert.Equal(new Vector3(50, 1, 1), Player.transform.position);
+		Assert.True(portal[0].audio.isPlaying);
+		Host.Run(0.1f);
+		Enter(portal[1], crate);
+		Assert.Equal(new Vector3(10, 1, 1), crate.transform.position);
+	}
+
+	[Fact]
+	public void APodSpawnsABombThatCountsDownBlowsUpNearbyBodiesShakesFlashesAndReturns()
+	{
+		PlayerPrefs.SetInt("VibrateSetting", 1);
+		Bomb_SpawnerPod pod = BombLevel();
+		Transform follow = Build("BombGlow", typeof(Bomb_Follow)).transform;
+		GameObject crate = Build("Crate", typeof(Rigidbody), typeof(BoxCollider));
+		crate.transform.position = new Vector3(11, 0, 0);
+		crate.rigidbody.isKinematic = true;
+		Open();
+		ScreenEffectGUI screen = GameObject.Find("ScreenEffectGUI").GetComponent<ScreenEffectGUI>();
+		Host.Run(0.6f);
+		GameObject bomb = GameObject.Find("Bomb");
+		Assert.Same(pod.transform, bomb.transform.parent);
+		Assert.Equal(new Vector3(5, 0, 0), bomb.transform.position);
+		Assert.True(pod.animation.IsPlaying("BombDispense"));
+
+		bomb.transform.position = new Vector3(8, 0, 0);
+		Assert.InRange(UntilHidden(bomb), 4, 6);
+		Assert.Equal(new Vector3(0, 1, -1), follow.position - bomb.transform.position);
+		Assert.True(crate.rigidbody.velocity.x > 0);
+		Assert.True(Player.rigidbody.velocity.x < 0);
+		Assert.True(screen.guiTexture.color.a > 0.4f);
+		Assert.True(screen.cameraShakeScript.shakin);
+		Assert.Equal(1, Host.Vibrations);
+
+		Host.Run(4.5f);
+		Assert.Equal(0f, screen.guiTexture.color.a);
+		Assert.True(bomb.GetComponent<Bomb_Explosion>().bombGraphics.activeSelf);
+		Assert.Equal(new Vector3(5, 0, 0), bomb.transform.position);
+	}
+
+	[Fact]
+	public void ThePitRemovesWhatFallsInButABombGoesBackToItsPodUnexploded()
+	{
+		PlayerPrefs.SetInt("VibrateSetting", 1);
+		BombLevel();
+		GameObject crate = Build("Crate", typeof(Rigidbody), typeof(BoxCollider));
+		GameObject crane = Build("Graphics", typeof(BoxCollider));
+		Open();
+		Host.Run(0.6f);
+		GameObject bomb = GameObject.Find("Bomb");
+		bomb.transform.position = new Vector3(8, 0, 0);
+		Host.Run(1);
+		Enter(pit, bomb);
+		Enter(pit, crate);
+		Enter(pit, crane);
+		Assert.True(bomb.rigidbody.isKinematic);
+		Assert.InRange(UntilHidden(bomb), 0, 0.1f);
+		Host.Frame(0.02f);
+		Assert.True(crate == null);
+		Assert.True(crane.activeSelf);
+		Host.Run(1.5f);
+		Assert.Equal(new Vector3(5, 0, 0), bomb.transform.position);
+		Assert.True(bomb.GetComponent<Bomb_Explosion>().bombGraphics.activeSelf);
+		Assert.Equal(0, Host.Vibrations);
+		Assert.Equal(Vector3.zero, Player.rigidbody.velocity);
+		Assert.Equal(3, level.lives);
 	}
 }
