@@ -77,6 +77,7 @@ namespace UnityEngine
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
 		internal static object pendingLevel;
+		static bool loading;
 		internal static int frame;
 		internal static float fixedAccumulator;
 		const float FixedStep = 0.02f;
@@ -108,7 +109,7 @@ namespace UnityEngine
 		internal static void AwakeOne(Component c)
 		{
 			MonoBehaviour b = c as MonoBehaviour;
-			if (b == null || b.awoken) return;
+			if (b == null || b.awoken || loading) return;
 			b.awoken = true;
 			Call(b, "Awake", null);
 		}
@@ -239,7 +240,11 @@ namespace UnityEngine
 			else if (!Host.Scenes.TryGetValue(index, out name)) name = "";
 			Application.loadedLevel = index;
 			Application.loadedLevelName = name;
-			if (Host.BuildScene != null) Host.BuildScene(index, name);
+			// As Unity loads a scene: every object is there before any Awake runs.
+			loading = true;
+			try { if (Host.BuildScene != null) Host.BuildScene(index, name); }
+			finally { loading = false; }
+			foreach (GameObject g in objects.ToArray()) AwakeAll(g);
 		}
 
 		// Copies an object, its children and components; references inside the copied tree point
@@ -305,6 +310,8 @@ namespace UnityEngine
 				return n;
 			}
 			if (v is Material) return new Material((Material)v);
+			if (v is Dictionary<string, AnimationState>)
+				return ((Dictionary<string, AnimationState>)v).ToDictionary(p => p.Key, p => new AnimationState { clip = p.Value.clip, speed = p.Value.speed, wrapMode = p.Value.wrapMode });
 			return v;
 		}
 	}
