@@ -192,11 +192,16 @@ namespace UnityEngine
 			Time.time += Time.deltaTime;
 			Starts();
 			Each("Update");
-			foreach (Coroutine c in coroutines.ToArray())
+			// Again while any resumed: one waiting on a coroutine that just ended goes on this frame.
+			for (bool resumed = true; resumed; )
 			{
-				if (c.done) continue;
-				if (c.owner.destroyed || !c.owner.gameObject.activeInHierarchy) { c.done = true; continue; }
-				if (Ready(c)) Step(c);
+				resumed = false;
+				foreach (Coroutine c in coroutines.ToArray())
+				{
+					if (c.done) continue;
+					if (c.owner.destroyed || !c.owner.gameObject.activeInHierarchy) { c.done = true; continue; }
+					if (Ready(c)) { Step(c); resumed = true; }
+				}
 			}
 			coroutines.RemoveAll(c => c.done);
 			Each("LateUpdate");
