@@ -81,15 +81,6 @@ public abstract class LevelPlay : Play
 		return v;
 	}
 
-	protected static GameObject Child(GameObject parent, string name, params System.Type[] components)
-	{
-		GameObject g = new GameObject(name);
-		g.transform.parent = parent.transform;
-		g.transform.localPosition = Vector3.zero;
-		foreach (System.Type t in components) g.AddComponent(t);
-		return g;
-	}
-
 	protected static Animation Clips(GameObject g, params string[] names)
 	{
 		Animation a = g.GetComponent<Animation>() ?? g.AddComponent<Animation>();

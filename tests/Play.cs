@@ -26,13 +26,30 @@ public abstract class Play
 
 	protected static T Add<T>(string name) where T : Component { return new GameObject(name).AddComponent<T>(); }
 
-	// A scene as the editor loads it: objects built inactive, fields set, then all woken together.
-	readonly List<GameObject> scene = new List<GameObject>();
-	protected GameObject Build(string name, params System.Type[] components)
+	// An object built inactive: no Awake until it is shown.
+	protected static GameObject Hidden(string name, params System.Type[] components)
 	{
 		GameObject g = new GameObject(name);
 		g.SetActive(false);
 		foreach (System.Type t in components) g.AddComponent(t);
+		return g;
+	}
+
+	// A child placed at its parent.
+	protected static GameObject Child(GameObject parent, string name, params System.Type[] components)
+	{
+		GameObject g = new GameObject(name);
+		g.transform.parent = parent.transform;
+		g.transform.localPosition = Vector3.zero;
+		foreach (System.Type t in components) g.AddComponent(t);
+		return g;
+	}
+
+	// A scene as the editor loads it: objects built inactive, fields set, then all woken together.
+	readonly List<GameObject> scene = new List<GameObject>();
+	protected GameObject Build(string name, params System.Type[] components)
+	{
+		GameObject g = Hidden(name, components);
 		scene.Add(g);
 		return g;
 	}

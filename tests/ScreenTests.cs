@@ -16,7 +16,6 @@ public class ScreenTests : Play
 
 	static void Press(string name) { Tap(Centre(GameObject.Find(name).guiTexture)); }
 
-	static GameObject Hidden(string name) { GameObject g = new GameObject(name); g.SetActive(false); return g; }
 
 	TouchController touch;
 

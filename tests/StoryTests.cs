@@ -137,13 +137,6 @@ public class StoryTests : Play
 		Assert.Equal(1f, Alpha(a));
 	}
 
-	static GameObject Hidden(string name, params System.Type[] components)
-	{
-		GameObject g = Make(name, components);
-		g.SetActive(false);
-		return g;
-	}
-
 	static HelpTipsFade Tip(HelperOptions type)
 	{
 		HelpTipsFade tip = Make("HelpTip", typeof(BoxCollider), typeof(HelpTipsFade)).GetComponent<HelpTipsFade>();

@@ -33,22 +33,6 @@ public class UpgradeTests : Play
 		upgrades = player.GetComponent<PlayerUpgradeController>();
 	}
 
-	static GameObject Child(GameObject parent, string name, params System.Type[] components)
-	{
-		GameObject g = new GameObject(name);
-		g.transform.parent = parent.transform;
-		foreach (System.Type t in components) g.AddComponent(t);
-		return g;
-	}
-
-	static GameObject Hidden(string name, params System.Type[] components)
-	{
-		GameObject g = new GameObject(name);
-		g.SetActive(false);
-		foreach (System.Type t in components) g.AddComponent(t);
-		return g;
-	}
-
 	// An upgrade pickup as placed in a level: the trigger, the dummy the player sees, two sparkles.
 	static T Pickup<T>(string name, out GameObject dummy, out ParticleAnimator[] sparkles) where T : Component
 	{
