@@ -45,7 +45,6 @@ namespace UnityEngine
 		public void SetColor(string propertyName, Color color) { properties[propertyName] = color; }
 		public Color GetColor(string propertyName) { object c; return properties.TryGetValue(propertyName, out c) ? (Color)c : Color.white; }
 		public void SetFloat(string propertyName, float value) { properties[propertyName] = value; }
-		public float GetFloat(string propertyName) { object f; return properties.TryGetValue(propertyName, out f) ? (float)f : 0; }
 	}
 
 	public class Renderer : Component
@@ -125,7 +124,8 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1, pitch = 1;
-		public bool loop, playOnAwake = true;
+		public bool loop;
+
 		[NonSerialized] float playedAt = -1;
 		public void Play() { playedAt = Time.realTime; }
 		public void Stop() { playedAt = -1; }
@@ -213,8 +213,7 @@ namespace UnityEngine
 
 	public sealed class ParticleEmitter : Component
 	{
-		public bool emit = true;
-		public float minEmission, maxEmission;
+		public float maxEmission;
 	}
 
 	public sealed class ParticleAnimator : Component { }
@@ -226,7 +225,6 @@ namespace UnityEngine
 		public Vector3 velocity, angularVelocity;
 		public bool isKinematic, useGravity = true;
 		public float mass = 1;
-		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 
 		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
@@ -288,16 +286,13 @@ namespace UnityEngine
 	}
 
 	public sealed class BoxCollider : Collider { }
-	public sealed class SphereCollider : Collider { }
 	public sealed class MeshCollider : Collider { }
 
 	public struct RaycastHit
 	{
 		public Vector3 point { get; internal set; }
-		public float distance { get; internal set; }
 		public Collider collider { get; internal set; }
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
-		public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
 	}
 
 	public sealed class Collision
@@ -340,13 +335,9 @@ namespace UnityEngine
 				Vector3 min, max;
 				if (!c.Box(out min, out max)) continue;
 				float t;
-				if (Slab(ray, min, max, out t) && t <= best) { best = t; found = true; hitInfo = new RaycastHit { point = ray.GetPoint(t), distance = t, collider = c }; }
+				if (Slab(ray, min, max, out t) && t <= best) { best = t; found = true; hitInfo = new RaycastHit { point = ray.GetPoint(t), collider = c }; }
 			}
 			return found;
-		}
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance)
-		{
-			return Raycast(new Ray(origin, direction), out hitInfo, distance);
 		}
 
 		static bool Slab(Ray r, Vector3 min, Vector3 max, out float t)

@@ -328,7 +328,6 @@ namespace UnityEngine
 		public static float timeScale = 1;
 		public static float fixedDeltaTime { get { return 0.02f; } }
 		internal static float realTime;
-		public static float realtimeSinceStartup { get { return realTime; } }
 	}
 
 	public static class Screen
@@ -352,9 +351,7 @@ namespace UnityEngine
 	{
 		public int fingerId { get; internal set; }
 		public Vector2 position { get; internal set; }
-		public Vector2 deltaPosition { get; internal set; }
 		public TouchPhase phase { get; internal set; }
-		public int tapCount { get; internal set; }
 	}
 
 	public enum KeyCode { None, Space, Escape, Return }
@@ -382,27 +379,21 @@ namespace UnityEngine
 				{
 					string[] p = line.Split('\t');
 					if (p.Length != 3) continue;
-					values[p[0]] = p[1] == "int" ? int.Parse(p[2]) : p[1] == "float"
-						? (object)float.Parse(p[2], System.Globalization.CultureInfo.InvariantCulture) : p[2];
+					values[p[0]] = p[1] == "int" ? int.Parse(p[2]) : (object)float.Parse(p[2], System.Globalization.CultureInfo.InvariantCulture);
 				}
 			return values;
 		}
 
-		public static int GetInt(string key) { return GetInt(key, 0); }
-		public static int GetInt(string key, int defaultValue) { object v; return Values().TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
-		public static float GetFloat(string key) { return GetFloat(key, 0); }
-		public static float GetFloat(string key, float defaultValue) { object v; return Values().TryGetValue(key, out v) && v is float ? (float)v : defaultValue; }
-		public static string GetString(string key) { object v; return Values().TryGetValue(key, out v) && v is string ? (string)v : ""; }
-		public static bool HasKey(string key) { return Values().ContainsKey(key); }
+		// 0 for a missing key.
+		public static int GetInt(string key) { object v; return Values().TryGetValue(key, out v) && v is int ? (int)v : 0; }
+		public static float GetFloat(string key) { object v; return Values().TryGetValue(key, out v) && v is float ? (float)v : 0; }
 		public static void SetInt(string key, int value) { Values()[key] = value; }
 		public static void SetFloat(string key, float value) { Values()[key] = value; }
-		public static void SetString(string key, string value) { Values()[key] = value; }
-		public static void DeleteAll() { Values().Clear(); }
 
 		public static void Save()
 		{
 			if (path == null) return;
-			File.WriteAllLines(path, Values().Select(p => p.Key + "\t" + (p.Value is int ? "int" : p.Value is float ? "float" : "string") + "\t"
+			File.WriteAllLines(path, Values().Select(p => p.Key + "\t" + (p.Value is int ? "int" : "float") + "\t"
 				+ (p.Value is float ? ((float)p.Value).ToString("R", System.Globalization.CultureInfo.InvariantCulture) : p.Value)));
 		}
 	}

@@ -33,11 +33,6 @@ namespace UnityEngine
 			GameObject copy = Scene.Copy(go, position, rotation);
 			return original is GameObject ? (Object)copy : copy.GetComponent(original.GetType());
 		}
-		public static Object Instantiate(Object original)
-		{
-			Transform t = original is GameObject ? ((GameObject)original).transform : ((Component)original).transform;
-			return Instantiate(original, t.position, t.rotation);
-		}
 		public static void Destroy(Object obj) { Destroy(obj, 0); }
 		public static void Destroy(Object obj, float t)
 		{
@@ -75,7 +70,6 @@ namespace UnityEngine
 		{
 			get { return activeSelfField && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 
 		public void SetActive(bool value)
 		{
@@ -95,7 +89,6 @@ namespace UnityEngine
 
 		public static GameObject Find(string name)
 		{
-			if (name.StartsWith("/")) name = name.Substring(1);
 			return Scene.objects.FirstOrDefault(g => g.name == name && g.inScene && g.activeInHierarchy);
 		}
 
@@ -116,11 +109,8 @@ namespace UnityEngine
 			return components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed);
 		}
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
-		public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type && !c.destroyed); }
 
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			if (!activeInHierarchy || destroyed) return;
@@ -152,9 +142,7 @@ namespace UnityEngine
 		public string tag { get { return go.tag; } set { go.tag = value; } }
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }
-		public void SendMessage(string methodName) { go.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
 
 		public Renderer renderer { get { return go.renderer; } }
 		public AudioSource audio { get { return go.audio; } }
@@ -208,14 +196,9 @@ namespace UnityEngine
 		{
 			foreach (Coroutine c in Scene.coroutines) if (c.owner == (object)this && c.methodName == methodName) c.done = true;
 		}
-		public void StopAllCoroutines()
-		{
-			foreach (Coroutine c in Scene.coroutines) if (c.owner == (object)this) c.done = true;
-		}
-		public static void print(object message) { Debug.Log(message); }
 	}
 
-	public sealed class Transform : Component, IEnumerable
+	public sealed class Transform : Component
 	{
 		Transform parentField;
 		internal readonly List<Transform> children = new List<Transform>();
@@ -237,8 +220,6 @@ namespace UnityEngine
 		}
 		public Transform root { get { return parentField == null ? this : parentField.root; } }
 		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int i) { return children[i]; }
-		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 		internal IEnumerable<GameObject> Tree()
 		{
 			yield return gameObject;
@@ -256,15 +237,13 @@ namespace UnityEngine
 			get { return parentField == null ? localRotation : parentField.rotation * localRotation; }
 			set { localRotation = parentField == null ? value : Quaternion.Inverse(parentField.rotation) * value; }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
+		public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 		public Vector3 InverseTransformPoint(Vector3 p)
 		{
 			Vector3 s = lossyScale, l = Quaternion.Inverse(rotation) * (p - position);
 			return new Vector3(s.x == 0 ? 0 : l.x / s.x, s.y == 0 ? 0 : l.y / s.y, s.z == 0 ? 0 : l.z / s.z);
 		}
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
@@ -276,9 +255,6 @@ namespace UnityEngine
 			if (relativeTo == Space.Self) localRotation = localRotation * q;
 			else rotation = q * rotation;
 		}
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-		public void Rotate(float x, float y, float z, Space relativeTo) { Rotate(new Vector3(x, y, z), relativeTo); }
-		public void Translate(Vector3 t) { position += rotation * t; }
 		public void LookAt(Transform target) { if (target) LookAt(target.position); }
 		public void LookAt(Vector3 worldPosition)
 		{
