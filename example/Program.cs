@@ -2,13 +2,11 @@
 // main menu as the editor has them (blank textures, clips with a length), steps frames and taps the
 // main-menu button named on the command line.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 
 static class Program
 {
-	static readonly List<GameObject> roots = new List<GameObject>();
 	static readonly GUITexture[] buttons = new GUITexture[4];
 	static AdMobPlugin ads;
 	static GameObject extras;
@@ -52,8 +50,6 @@ static class Program
 			intro.GetComponent<IntroSceneScript>().calvoZa = logo;
 		}
 		else if (index == 1) MainMenu();
-		foreach (GameObject g in roots) g.SetActive(true);
-		roots.Clear();
 	}
 
 	static void MainMenu()
@@ -103,12 +99,11 @@ static class Program
 		fade.mainMenu_Exit = buttons[3];
 	}
 
-	// An object as the scene holds it: a root is built inactive and woken with the rest of its scene.
+	// An object as the scene holds it; the stand-in wakes the scene once it is all built.
 	static GameObject Make(string name, Transform parent, params Type[] components)
 	{
 		GameObject g = new GameObject(name);
-		if (parent == null) { g.SetActive(false); roots.Add(g); }
-		else g.transform.parent = parent;
+		g.transform.parent = parent;
 		foreach (Type t in components) g.AddComponent(t);
 		if (g.guiTexture) g.guiTexture.texture = new Texture2D(1, 1);
 		return g;
