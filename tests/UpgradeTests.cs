@@ -1,18 +1,23 @@
 using UnityEngine;
 using Xunit;
 
-public class UpgradeTests : Play
+public class UpgradeTests : LevelPlay
 {
 	GameObject player;
 	PlayerUpgradeController upgrades;
 	GUITexture jump;
 
-	// What every sector holds for the upgrades: the player, its upgrade anchor, the upgrade sounds
-	// and the jump button.
 	void Level()
 	{
-		Make("JoystickHelper", typeof(JoystickPositioningHelper));
 		Spawn();
+		Kit();
+	}
+
+	// What every sector holds for the upgrades beside the player: its upgrade anchor, the upgrade
+	// sounds and the jump button.
+	void Kit()
+	{
+		Make("JoystickHelper", typeof(JoystickPositioningHelper));
 		Make("PlayerUpgrade");
 		Upgrades_SFXController sfx = Make("Upgrade_SFX", typeof(AudioSource), typeof(Upgrades_SFXController)).GetComponent<Upgrades_SFXController>();
 		sfx.gigaArmsActivationSFX = Host.Clip("giga_on", 0.5f);
@@ -114,6 +119,41 @@ public class UpgradeTests : Play
 		boundary.SendMessage("OnTriggerEnter", player.collider);
 		Assert.False(ga.activeSelf || upgrades.gigaUpgrade);
 		Assert.Null(upgrades.currentUpgrade);
+	}
+
+	[Fact]
+	public void ABombBlastTakesTheArmsOffSoTheCanDropsAndTheButtonJumps()
+	{
+		BombLevel();
+		level.PlayerPrefab.AddComponent<AudioSource>();
+		level.PlayerPrefab.AddComponent<PlayerUpgradeController>();
+		Kit();
+		GigaArms_Logic logic;
+		GameObject dummy;
+		GigaArms_PickupScript pickup;
+		GameObject ga = GigaArms(out logic, out dummy, out pickup);
+		GameObject can = Make("Crate", typeof(Rigidbody), typeof(BoxCollider));
+		can.tag = "Can_Pickup";
+		GameObject floor = Make("Floor", typeof(BoxCollider));
+		floor.tag = "Grounded";
+		Open();
+		Host.Frame(0.02f);
+		player = Player;
+		upgrades = player.GetComponent<PlayerUpgradeController>();
+		pickup.SendMessage("OnTriggerEnter", player.collider);
+		Host.Frame(0.02f);
+		ga.SendMessage("OnTriggerEnter", can.collider);
+		Host.Run(0.6f);
+		Assert.True(can.rigidbody.isKinematic);
+
+		GameObject bomb = GameObject.Find("Bomb");
+		bomb.transform.position = new Vector3(50, 0, 0);
+		UntilHidden(bomb);
+		Assert.False(ga.activeSelf || upgrades.gigaUpgrade || can.rigidbody.isKinematic);
+		player.SendMessage("OnCollisionEnter", Host.Collision(floor, Vector3.zero));
+		Tap(Centre(jump));
+		Assert.Equal(5, player.rigidbody.velocity.y, 3);
+		Assert.Same(jump.GetComponent<GUI_Jump_Touch_Script>().normalGUI, jump.texture);
 	}
 
 	GameObject CodeLauncher(out GameObject dummy, out CodeLauncherPickupScript pickup)
