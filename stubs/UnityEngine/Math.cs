@@ -218,8 +218,8 @@ namespace UnityEngine
 	{
 		static System.Random rng = new System.Random();
 		public static int seed { set { rng = new System.Random(value); } }
-		// int Range excludes max; float Range includes it.
-		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
+		// int Range swaps reversed bounds and excludes the upper one; float Range includes it.
+		public static int Range(int min, int max) { return min > max ? rng.Next(max, min) : rng.Next(min, max); }
 		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
 		public static Vector3 insideUnitSphere
 		{
