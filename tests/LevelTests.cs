@@ -307,6 +307,23 @@ public class PowerTests : LevelPlay
 		Assert.Equal(0f, walkway.material.color.a);
 		Assert.Equal(dark, (Color)(Color32)pair.powerCrystals[0].crystalRenderer[1].renderer.material.color);
 	}
+
+	[Fact]
+	public void AnAlwaysPowerDownCrystalLightsAtATouchAndFadesOut()
+	{
+		Level(Vector3.zero);
+		PowerCrystal crystal = Crystal(Generator(), 5);
+		crystal.crystalType = CrystalType.AlwaysPowerDown;
+		Open();
+		Host.Frame(0.02f);
+		Enter(crystal, Player);
+		Host.Run(0.5f);
+		Assert.True(crystal.isPowered);
+		Assert.True(crystal.crystalRenderer[0].renderer.material.color.g > 0.8f);
+		Host.Run(4);
+		Assert.False(crystal.isPowered);
+		Assert.Equal(dark, (Color)(Color32)crystal.crystalRenderer[2].renderer.material.color);
+	}
 }
 
 public class DoorTests : LevelPlay
@@ -327,6 +344,23 @@ public class DoorTests : LevelPlay
 	}
 
 	static bool Shut(Door_Operator door) { return !door.doorIsOpen && !door.doorGameObject.animation.IsPlaying("Door_Open"); }
+
+	static void KeyCard(Door_Operator door)
+	{
+		door.keyCardParent = Child(door.gameObject, "KeyFly", typeof(Standard_Rotate));
+		door.keyCard = Child(door.keyCardParent, "Key");
+		Clips(door.keyCard, "UseKeycard");
+		door.keyCardParent.SetActive(false);
+		door.consoleTrans = Child(door.gameObject, "Console").transform;
+	}
+
+	Power Generator()
+	{
+		Power power = Build("Generator", typeof(Power)).GetComponent<Power>();
+		power.powerObject = Make("Switch");
+		power.powerObject.SetActive(false);
+		return power;
+	}
 
 	[Fact]
 	public void AnAutomaticDoorOpensNearThePlayerAndClosesAway()
@@ -357,11 +391,7 @@ public class DoorTests : LevelPlay
 		Level(Vector3.zero);
 		Door_Operator door = Door("Door", new Vector3(5, 0, 0), typeof(Door_Controller));
 		door.GetComponent<Door_Config>().lockType = lockTypes.AccessKey;
-		door.keyCardParent = Child(door.gameObject, "KeyFly", typeof(Standard_Rotate));
-		door.keyCard = Child(door.keyCardParent, "Key");
-		Clips(door.keyCard, "UseKeycard");
-		door.keyCardParent.SetActive(false);
-		door.consoleTrans = Child(door.gameObject, "Console").transform;
+		KeyCard(door);
 		Standard_Pickup card = Trigger<Standard_Pickup>("KeyCard", new Vector3(-20, 0, 0));
 		card.graphics = Child(card.gameObject, "Graphics");
 		card.particles = new[] { Child(card.gameObject, "P0", typeof(ParticleEmitter)).particleEmitter, Child(card.gameObject, "P1", typeof(ParticleEmitter)).particleEmitter };
@@ -388,13 +418,7 @@ public class DoorTests : LevelPlay
 	public void PowerDoorsFollowTheirGenerators()
 	{
 		Level(Vector3.zero);
-		Power[] power = new Power[2];
-		for (int i = 0; i < 2; i++)
-		{
-			power[i] = Build("Generator", typeof(Power)).GetComponent<Power>();
-			power[i].powerObject = Make("Switch");
-			power[i].powerObject.SetActive(false);
-		}
+		Power[] power = { Generator(), Generator() };
 		Door_Operator door = Door("Door", new Vector3(50, 0, 0), typeof(Door_Controller));
 		door.GetComponent<Door_Config>().lockType = lockTypes.Power;
 		door.GetComponent<Door_Config>().doorType = doorTypes.Manual;
@@ -426,6 +450,50 @@ public class DoorTests : LevelPlay
 		Host.Run(0.1f);
 		Assert.False(door.doorIsOpen);
 		Assert.True(door.doorGameObject.animation.IsPlaying("Door_Close"));
+	}
+
+	[Fact]
+	public void AnAutomaticDoorWithAPowerLockOpensNearThePlayerOnlyWhilePowered()
+	{
+		Level(Vector3.zero);
+		Power power = Generator();
+		Door_Operator door = Door("Door", new Vector3(5, 0, 0), typeof(Door_Controller));
+		door.GetComponent<Door_Config>().lockType = lockTypes.Power;
+		door.GetComponent<Door_Controller>().powerScript = power;
+		Open();
+		Host.Run(1);
+		Assert.True(Shut(door));
+		Assert.False(door.audio.isPlaying);
+
+		power.powerObject.SetActive(true);
+		Host.Run(0.1f);
+		Assert.True(door.doorIsOpen);
+		Player.transform.position = new Vector3(-4, 0, 0);
+		Host.Run(0.1f);
+		Assert.True(Shut(door));
+	}
+
+	[Fact]
+	public void AGeneratorGateWithAKeyCardPlaysTheCardOnce()
+	{
+		Level(Vector3.zero);
+		Power[] power = { Generator(), Generator() };
+		Door_Operator gate = Door("Gate", new Vector3(40, 0, 0), typeof(Door_Controller_Multi));
+		KeyCard(gate);
+		Door_Controller_Multi m = gate.GetComponent<Door_Controller_Multi>();
+		m.doorOperatorScript = gate;
+		m.doorConfigScript = gate.GetComponent<Door_Config>();
+		m.doorConfigScript.lockType = lockTypes.Power;
+		m.powerScript = power;
+		m.firstDoor = true;
+		Open();
+		power[0].powerObject.SetActive(true);
+		Host.Run(1.5f);
+		Assert.InRange(gate.keyCardParent.transform.position.x, 20, 35);
+		Assert.True(Shut(gate));
+		Host.Run(1.6f);
+		Assert.False(gate.keyCardParent.activeSelf);
+		Assert.True(gate.doorIsOpen);
 	}
 }
 
@@ -519,5 +587,14 @@ public class TeleportAndBombTests : LevelPlay
 		Assert.Equal(0, Host.Vibrations);
 		Assert.Equal(Vector3.zero, Player.rigidbody.velocity);
 		Assert.Equal(3, level.lives);
+
+		// Falling in during the last fast flashes: still no blast, and straight back to the pod.
+		bomb.transform.position = new Vector3(8, 0, 0);
+		while (bomb.GetComponent<Bomb_Explosion>().currentDelayTime > 0) Host.Frame(0.02f);
+		Host.Run(1.3f);
+		Enter(pit, bomb);
+		Host.Run(1);
+		Assert.True(bomb.collider.enabled);
+		Assert.Equal(new Vector3(5, 0, 0), bomb.transform.position);
 	}
 }

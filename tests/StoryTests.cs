@@ -187,6 +187,7 @@ public class StoryTests : Play
 		Host.Run(1.1f);
 		Assert.True(finish.powerCouplings.animation.IsPlaying("Plug_Connecting"));
 		Assert.Equal(1, PlayerPrefs.GetInt("TutorialComplete"));
+		finish.SendMessage("OnTriggerEnter", player.collider);
 		Host.Run(5.6f);
 		AudioSource bgm = GameObject.Find("MusicController").audio;
 		Assert.Equal(0.3f, bgm.volume, 1);
@@ -309,10 +310,13 @@ public class StoryTests : Play
 		Host.Run(15);
 		Assert.StartsWith("However", speech.guiText.text);
 		player.transform.position = new Vector3(0, 0, 9);
-		Host.Run(17.5f);
+		Host.Run(0.6f);
+		player.transform.position = new Vector3(0, 0, 28);
+		Host.Run(1);
+		Assert.StartsWith("Well done Virt", speech.guiText.text);
+		Host.Run(15.9f);
 		Assert.StartsWith("Make your way", speech.guiText.text);
 		Assert.False(speech.colliderPart2.activeSelf || speech.colliderPart3.activeSelf);
-		player.transform.position = new Vector3(0, 0, 28);
 		Host.Run(1.5f);
 		Assert.StartsWith("Good!", speech.guiText.text);
 	}

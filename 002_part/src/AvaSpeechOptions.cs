@@ -60,6 +60,8 @@ public class AvaSpeechOptions : MonoBehaviour {
 	
 	public AudioSource musicSource;
 	public MixerVolumeController musicVolumeCont;
+	
+	Coroutine progress2Speech;
 
 	/// <summary>
 	/// Start runs as a coroutine, so progress stays 0 until every intro line has played, and Update
@@ -175,6 +177,9 @@ public class AvaSpeechOptions : MonoBehaviour {
 	}
 	
 	public IEnumerator Progress3() {
+		// Reaching the console while Progress2 still speaks waits for it to end first.
+		yield return progress2Speech;
+		
 		musicVolumeCont.enabled = false;
 
 		yield return StartCoroutine(MusicVolume(musicSource.audio.volume, musicSource.audio.volume / 3));
@@ -235,7 +240,7 @@ public class AvaSpeechOptions : MonoBehaviour {
 			// 10 units from Ava starts Progress2; the console needs 3 units.
 			if(distance <= 10) {
 				progress = 2;
-				StartCoroutine(Progress2());
+				progress2Speech = StartCoroutine(Progress2());
 			}
 		} else if(progress == 2) {
 			var distance = Vector3.Distance(consoleTrans.position, vepTrans.position);

@@ -195,6 +195,12 @@ public class Bomb_Explosion : MonoBehaviour {
 		if(bombGraphics.activeInHierarchy == active){//If we are active in the hierachy and havnt been picked up.
 			
 				yield return StartCoroutine(FastFlash()); // Flash
+				
+				// Taken during the flashes: no blast either, straight back to the pod.
+				if(bombGraphics.activeInHierarchy != active){
+					StartCoroutine(bombSpawnerScript.BombPool());
+					yield break;
+				}
 			
 				// Screeen shake happens here.
 				screenEffectScript.ScreenShake(playerDistance);

@@ -28,7 +28,7 @@ public class Door_Controller : MonoBehaviour {
 					//if Activated is false, as this would change in some scripts (collect item).
 					if (!keyCard.gameObject.activeInHierarchy && !doorOperatorScript.doorIsOpen)StartCoroutine(doorOperatorScript.OpenDoor()); // Open the door
 
-				}else if (!doorOperatorScript.doorIsOpen) StartCoroutine(doorOperatorScript.OpenDoor()); // Open the door
+				}else if (!doorOperatorScript.doorIsOpen && (doorConfigScript.lockType != lockTypes.Power || powerScript.powerIs == PowerIs.On)) StartCoroutine(doorOperatorScript.OpenDoor()); // Open the door, a power lock only with power
 				
 			}else if(doorOperatorScript.playerIsNear == false && doorOperatorScript.doorIsOpen == door){ // Closes, and checks if the door
 				// is not open already, stops this from repeating itself process.
@@ -37,12 +37,13 @@ public class Door_Controller : MonoBehaviour {
 			}
 		}
 		
-		// Checked apart from the automatic branch, so power can open a door whatever its doorType.
+		// Checked apart from the automatic branch, so power can open a door whatever its doorType;
+		// an automatic door only while the player is near.
 		if(doorConfigScript.lockType == lockTypes.Power){ // Doors that are opened using power (so far its just hooked up to generators in the sceen for now. Locks only.
 			
 			if(powerScript.powerIs == PowerIs.On){ // If its on, always try to open the door if the are not already open.
 				
-				if(!doorOperatorScript.doorIsOpen){ // If the door is not open
+				if(!doorOperatorScript.doorIsOpen && (doorConfigScript.doorType != doorTypes.Automatic || doorOperatorScript.playerIsNear)){ // If the door is not open
 					StartCoroutine(doorOperatorScript.OpenDoor());
 				}
 				

@@ -15,6 +15,7 @@ public class Door_Operator : MonoBehaviour
 	public Transform consoleTrans;
 	
 	bool hasUnlocked;
+	bool isUnlocking;
 
 	/// <summary>
 	/// Without a keycard parent the door counts as already unlocked, so OpenDoor skips the keycard
@@ -44,9 +45,14 @@ public class Door_Operator : MonoBehaviour
 	public virtual IEnumerator OpenDoor ()
 	{
 		// The keycard sequence plays only on the first open, because hasUnlocked stays set
-		// afterwards.
+		// afterwards. Calls made while it plays end at once, so it plays once.
 		if (!hasUnlocked)
 		{
+			if (isUnlocking)
+			{
+				yield break;
+			}
+			isUnlocking = true;
 			keyCardParent.gameObject.SetActive(true);
 			keyCard.gameObject.SetActive(true);
 			Standard_Rotate keySpinSpeed = (Standard_Rotate)keyCardParent.GetComponent(typeof(Standard_Rotate));

@@ -97,6 +97,10 @@ public class PowerCrystal : MonoBehaviour
 					this.audio.Play();
 					crystalParent.animation.Play("PowerCrystalShake1");
 					isPowered = true;
+					// Powers down as KeepPowerAfter does, a touch mid-fade restarting it from full power.
+					isPoweringDown = false;
+					yield return new WaitForSeconds(0.1f);
+					StartCoroutine_Auto(CrystalPowerDown());
 				}
 			}
 			else if (crystalType != CrystalType.OneTimePowered)

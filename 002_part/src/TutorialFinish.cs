@@ -57,11 +57,12 @@ public class TutorialFinish : MonoBehaviour
 
 	{
 
-	// tutorialCheck is never set after completion, so re-entering before reload replays the
-	// sequence.
+	// tutorialCheck is set at once, so re-entering before reload does not replay the sequence.
 	if(theCollider.tag == "Player" && tutorialCheck == 0)
 
 	{
+
+	tutorialCheck = 1;
 
 	yield return new WaitForSeconds(1);
 
