@@ -125,8 +125,9 @@ public class GigaArms_Logic : MonoBehaviour
 			// Only the second arm's set-down is awaited; both run for the same length.
 			yield return StartCoroutine(gigaArmAnimations[1].ItemSetDown());
 		
-			//Allow the player to interact with the physics again
-			objectToCarry.rigidbody.isKinematic = false;
+			//Allow the player to interact with the physics again, unless the item went during the wait
+			if(objectToCarry != null)
+				objectToCarry.rigidbody.isKinematic = false;
 			
 			//Change the ability of the player to hold objects
 			isCarrying = false;

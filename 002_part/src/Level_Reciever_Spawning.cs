@@ -113,9 +113,9 @@ public class Level_Reciever_Spawning : MonoBehaviour {
 		
 			currentPlayer = newPlayer;
 		
-			// Finds the newly spawned object by name, which works because its name was just set to
-			// the prefab name.
-			characterControllerScript = (Character_Controller) GameObject.Find("Player").GetComponent(typeof(Character_Controller));
+			// Taken from the new player itself, since the old one, though destroyed, stays until the
+			// frame ends and a search by name could still find it.
+			characterControllerScript = (Character_Controller) newPlayer.GetComponent(typeof(Character_Controller));
 		
 			playerCameraFollow.isFollowing = true;
 		

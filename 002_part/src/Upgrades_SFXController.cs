@@ -19,8 +19,11 @@ public class Upgrades_SFXController : MonoBehaviour
 	{
 		audio.clip = gigaPickup;
 		audio.Play();
-		// After the pickup clip ends, the loop clip plays until SFXStop.
+		// After the pickup clip ends, the loop clip plays until SFXStop; a stop before then clears
+		// the clip, so the loop does not start.
 		yield return new WaitForSeconds(gigaPickup.length);
+		if(audio.clip != gigaPickup)
+			yield break;
 		audio.clip = gigaArmsLoopSFX;
 		audio.Play();
 		audio.loop = true;
@@ -30,6 +33,7 @@ public class Upgrades_SFXController : MonoBehaviour
 	{
 		audio.loop = false;
 		audio.Stop();
+		audio.clip = null;
 	}
 	
 	public virtual void CodeLauncherBlast()

@@ -57,7 +57,7 @@ public class WalkwayFadePower : MonoBehaviour
 	{
 		// Fixed speed of 2 makes the fade-in last about half a second.
 		float speed = 2f;
-        for (float t = 0; t < 1f; t += Time.deltaTime * speed)
+        for (float t = 0; t < 1f && powerScript.powerIs == PowerIs.On; t += Time.deltaTime * speed)
         {
             float a = Mathf.Lerp(0, powerScript.powerAmount, t);
             Color c = renderer.material.color;
@@ -66,7 +66,8 @@ public class WalkwayFadePower : MonoBehaviour
             yield return null;
 			
 			}
-		// Hands control to the live tracking in Update only once the fade is done.
-		poweringDown = true;
+		// Hands control to the live tracking in Update only once the fade is done, and only if the
+		// power is still on.
+		poweringDown = powerScript.powerIs == PowerIs.On;
         }
 }
