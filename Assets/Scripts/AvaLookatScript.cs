@@ -27,7 +27,6 @@ public class AvaLookatScript : MonoBehaviour
 
     public virtual void Update()
     {
-        bool z = true;
         if(GameObject.Find("Player"))
         {
             target = GameObject.Find("Player").transform;
@@ -49,7 +48,7 @@ public class AvaLookatScript : MonoBehaviour
                     StartCoroutine(AvaTalk());
                 }
             }
-            if(isLookingAt == z)
+            if(isLookingAt)
             {
                 Vector3 dir = target.position - transform.position;
                 Quaternion rot = Quaternion.LookRotation(dir);
@@ -81,10 +80,9 @@ public class AvaLookatScript : MonoBehaviour
 
     public virtual IEnumerator AvaTalk()
     {
-        bool z = true;
         yield return new WaitForSeconds(0.5f);
         // The greeting plays only when colliderGO is inactive after the half-second delay.
-        if(colliderGO.activeInHierarchy == z)
+        if(colliderGO.activeInHierarchy)
         {
         }
         else

@@ -127,13 +127,12 @@ public class Bomb_Explosion : MonoBehaviour {
 	public virtual IEnumerator CountDown(){
 		
 		
-		bool active = true; // To check of the gameObject is active in the Hierarchy.	
 		bool isFirstCount = true;
 		
 		// With a delay of 0 or less the body never runs and the bomb explodes at once.
 		for (int i = 0; i < currentDelayTime;){
 		
-			if(bombGraphics.activeInHierarchy == active){//If we are active in the hierachy and havnt been picked up.
+			if(bombGraphics.activeInHierarchy){//If we are active in the hierachy and havnt been picked up.
 				
 				// Play the countdown sound effect
 				bombAudioSource.audio.clip = countDownSoundEffect; // Set as countdown sound effect
@@ -163,12 +162,11 @@ public class Bomb_Explosion : MonoBehaviour {
 	}
 	
 	public virtual IEnumerator FastFlash(){
-		bool active = true;
 		float waitTime = 5;
 		
 		// Five quick flashes of about 0.1 seconds each, stopping early if the graphics are hidden.
 		for(float i = 0.0f; i < waitTime; i++ ){
-			if(bombGraphics.activeInHierarchy == active){//If we are active in the hierachy and havnt been picked up.
+			if(bombGraphics.activeInHierarchy){//If we are active in the hierachy and havnt been picked up.
 				yield return StartCoroutine(ColorChange(0, 8, 0.05F));
 				
 				bombAudioSource.audio.clip = countDownSoundEffect; // Set as countdown sound effect
@@ -188,16 +186,15 @@ public class Bomb_Explosion : MonoBehaviour {
 	public virtual IEnumerator Explosion(){ // When the count down has ended, and we havnt been picked up.
 									
 
-		bool active = true;
 		onTheMove = false;
 		
 		// A bomb hidden before this point skips the blast but still goes back to the pod below.
-		if(bombGraphics.activeInHierarchy == active){//If we are active in the hierachy and havnt been picked up.
+		if(bombGraphics.activeInHierarchy){//If we are active in the hierachy and havnt been picked up.
 			
 				yield return StartCoroutine(FastFlash()); // Flash
 				
 				// Taken during the flashes: no blast either, straight back to the pod.
-				if(bombGraphics.activeInHierarchy != active){
+				if(!bombGraphics.activeInHierarchy){
 					StartCoroutine(bombSpawnerScript.BombPool());
 					yield break;
 				}

@@ -15,13 +15,12 @@ public class Character_Controller : MonoBehaviour
  
     public virtual void FixedUpdate()
     {
-        bool add = true;
         Vector3 dir = new Vector3(moveJoystick.position.x, 0, moveJoystick.position.y);
         Vector2 test = new Vector2(Mathf.Abs(moveJoystick.position.x), Mathf.Abs(moveJoystick.position.y));
         // Force is applied only when the stick is off-centre and the body is not kinematic.
         if ((Mathf.Max(test.x, test.y) != 0))
         {
-            if ((rigidbody.isKinematic != add))
+            if (!rigidbody.isKinematic)
             {
                 // Scaled by the step time. Full deflection at speed 500 with a 0.02 s step gives
                 // 10 units of force per step.

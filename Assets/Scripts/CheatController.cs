@@ -25,10 +25,8 @@ public class CheatController : MonoBehaviour
 	
 	void Update ()
 	{
-		bool now = true;
-		
 		// Respawns the hat if it was destroyed while the cheat is on.
-		if(hatIsActive == now && currentHat == null)		//doesnt need to be regenerated every time
+		if(hatIsActive && currentHat == null)		//doesnt need to be regenerated every time
 		{
 			SpawnHat();
 		}

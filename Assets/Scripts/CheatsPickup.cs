@@ -27,11 +27,9 @@ public class CheatsPickup : MonoBehaviour
 	
         IEnumerator OnTriggerEnter(Collider theCollider)
         {
-            bool good = true;
-				
             // Checking the graphics stops a second trigger during the acquired animation from
             // counting twice.
-            if (theCollider.tag == "Player" && graphics.activeInHierarchy == good)
+            if (theCollider.tag == "Player" && graphics.activeInHierarchy)
             {
                 graphics.gameObject.SetActive(false);
                 PlayerPrefs.SetInt(uniquePrefName, 1);

@@ -16,7 +16,6 @@ public class CodeLauncherParticles
 
 	public virtual void Update ()
 	{
-		var condition = true;
 		// Looks up the player again if the reference is missing, such as when Start ran before the
 		// player existed.
 		if (this.playerUpgradeScript == null) this.playerUpgradeScript = (PlayerUpgradeController)GameObject.Find ("Player").GetComponent (typeof(PlayerUpgradeController));
@@ -25,7 +24,7 @@ public class CodeLauncherParticles
 		{
 			particleEmitter.maxEmission = 0;
 		} 
-		else if (this.playerUpgradeScript.inAir == condition) 
+		else if (this.playerUpgradeScript.inAir) 
 		{
 			particleEmitter.maxEmission = 100;
 		}

@@ -38,7 +38,6 @@ public class CodeLauncherPickupScript
 
 	public virtual void OnTriggerEnter ( Collider theCollider  )
 	{
-		var condition = true;
 		if (theCollider.tag == "Player") 
 		{
 			// The controller is looked up again on each touch, so a replaced player object is
@@ -46,7 +45,7 @@ public class CodeLauncherPickupScript
 			playerUpgradeCont = (PlayerUpgradeController) GameObject.Find ("Player").GetComponent (typeof(PlayerUpgradeController));
 			// Only an active pickup can be taken, so entering the trigger again after collecting
 			// does nothing.
-			if (this.pickupObject.activeInHierarchy == condition) 
+			if (this.pickupObject.activeInHierarchy) 
 			{
 				// Any upgrade the player already holds is destroyed before the launcher is
 				// equipped.

@@ -14,7 +14,6 @@ public class Door_Controller : MonoBehaviour {
 	
 	// Update is called once per framez
 	public virtual void Update () {
-		bool door = true;
 		
 		if(doorConfigScript.doorType == doorTypes.Automatic){ // Doors that are auto OR conditional
 			// Doors that are automatic only, checks distance also.
@@ -22,7 +21,7 @@ public class Door_Controller : MonoBehaviour {
 
 			// AccessKey doors open only once the key card object is inactive in the hierarchy,
 			// which is taken to mean it was collected.
-			if(doorOperatorScript.playerIsNear == door){// Opens but checks if we are not locked, incase we are locked but go near we dont want to just open.
+			if(doorOperatorScript.playerIsNear){// Opens but checks if we are not locked, incase we are locked but go near we dont want to just open.
 
 				if(doorConfigScript.lockType == lockTypes.AccessKey){ // If its a key card door, we want to check if the player has it before opening, also check if its
 					//if Activated is false, as this would change in some scripts (collect item).
@@ -30,7 +29,7 @@ public class Door_Controller : MonoBehaviour {
 
 				}else if (!doorOperatorScript.doorIsOpen && (doorConfigScript.lockType != lockTypes.Power || powerScript.powerIs == PowerIs.On)) StartCoroutine(doorOperatorScript.OpenDoor()); // Open the door, a power lock only with power
 				
-			}else if(doorOperatorScript.playerIsNear == false && doorOperatorScript.doorIsOpen == door){ // Closes, and checks if the door
+			}else if(doorOperatorScript.playerIsNear == false && doorOperatorScript.doorIsOpen){ // Closes, and checks if the door
 				// is not open already, stops this from repeating itself process.
 				
 				StartCoroutine(doorOperatorScript.CloseDoor()); // Close the door
@@ -50,7 +49,7 @@ public class Door_Controller : MonoBehaviour {
 			} else if(powerScript.powerIs == PowerIs.Off){// If the power runs off, close the door when it is open.
 				
 				// When power runs off
-				if(doorOperatorScript.doorIsOpen == door){ // When the door is open
+				if(doorOperatorScript.doorIsOpen){ // When the door is open
 					StartCoroutine(doorOperatorScript.CloseDoor());
 				}
 				

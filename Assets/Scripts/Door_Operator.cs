@@ -32,8 +32,7 @@ public class Door_Operator : MonoBehaviour
 	// Update is called once per frame
 	public virtual void Update ()
 	{
-		bool tempController = true;
-		if (doorIsOpen == tempController)
+		if (doorIsOpen)
 		{
 			// Glow turns green every frame while open. It only returns to blue at the end of
 			// CloseDoor, after the close sound finishes.

@@ -27,7 +27,6 @@ public class ExtrasMenu_ButtonActivate : MonoBehaviour {
     public virtual void Update()
     {//this works for ALL of this level
 		// A button acts only while the shared canTouch flag is true.
-		bool canTouch = true;
 			
         //Sets a default texture for the token on the menu while no one is touching the screen.
         if (Input.touches.Length <= 0)
@@ -54,14 +53,14 @@ public class ExtrasMenu_ButtonActivate : MonoBehaviour {
 						if(hasTouched){
 						
 							//Checks if the button is the right button, and if it's the only active button permitted at once.
-							if(Button == ExtrasMenuOptions.Cheats && touchContScript.canTouch == canTouch){
+							if(Button == ExtrasMenuOptions.Cheats && touchContScript.canTouch){
 							
 								//If so, then call function that'll change the menu over from the normal extras one to the cheats one.
 								StartCoroutine(menuFadeScript.ExtrasToCheats());
 							
 							}
 							//Checks if the button is the right button, and if it's the only active button permitted at once.
-							else if(Button == ExtrasMenuOptions.Credits && touchContScript.canTouch == canTouch){
+							else if(Button == ExtrasMenuOptions.Credits && touchContScript.canTouch){
 							
 								//Set the touchController so that there can be no other touchable tokens besides the Credit Token.
 								touchContScript.canTouch = false;
@@ -71,21 +70,21 @@ public class ExtrasMenu_ButtonActivate : MonoBehaviour {
 							
 							}
 							//Checks if the button is the right button, and if it's the only active button permitted at once.
-							else if(Button == ExtrasMenuOptions.Back  && touchContScript.canTouch == canTouch){
+							else if(Button == ExtrasMenuOptions.Back  && touchContScript.canTouch){
 							
 								//If so, then back from extra menu to the main menu.
 								StartCoroutine(menuFadeScript.ExtrasToMain());
 						
 							}
 							//Checks if the button is the right button, and if it's the only active button permitted at once.
-							else if(Button == ExtrasMenuOptions.CheatsBack  && touchContScript.canTouch == canTouch){
+							else if(Button == ExtrasMenuOptions.CheatsBack  && touchContScript.canTouch){
 							
 								//If so, then back from cheats menu to the extras menu.
 								StartCoroutine(menuFadeScript.CheatsToExtras());
 						
 							}
 							//Checks if the button is the right button, and if it's the only active button permitted at once.
-							else if(Button == ExtrasMenuOptions.MediaBack  && touchContScript.canTouch == canTouch){
+							else if(Button == ExtrasMenuOptions.MediaBack  && touchContScript.canTouch){
 							
 								//If so, then back from media menu to the extras menu.
 								StartCoroutine(menuFadeScript.MediaToExtras());

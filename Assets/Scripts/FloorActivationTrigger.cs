@@ -25,9 +25,7 @@ public class FloorActivationTrigger : MonoBehaviour
 	
 	public virtual IEnumerator OnTriggerEnter ()
 	{
-		bool activate = true;
-		
-		if(canActivate == activate)
+		if(canActivate)
 		{
 			canActivate = false;
 			

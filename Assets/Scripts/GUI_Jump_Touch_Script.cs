@@ -55,7 +55,6 @@ public class GUI_Jump_Touch_Script : MonoBehaviour
     
     public virtual void Update()
     {
-        bool test = true;
         // The player may not exist yet at Start, so the lookup is retried each frame.
         if ((playerUpgradeScript == null))
         {
@@ -64,13 +63,13 @@ public class GUI_Jump_Touch_Script : MonoBehaviour
         else
         {
             // The texture shows the code launcher over giga arms over normal.
-            if ((playerUpgradeScript.codeLauncherUpgrade == test))
+            if (playerUpgradeScript.codeLauncherUpgrade)
             {
                 guiTexture.texture = codeLauncherGUI;
             }
             else
             {
-                if ((playerUpgradeScript.gigaUpgrade == test))
+                if (playerUpgradeScript.gigaUpgrade)
                 {
                     guiTexture.texture = gigaArmsGUI;
                 }
@@ -107,7 +106,7 @@ public class GUI_Jump_Touch_Script : MonoBehaviour
             {
                 // Only a touch that begins inside the button acts, so a finger sliding onto it
                 // does nothing.
-                if ((canTouch == test))
+                if (canTouch)
                     if ((guiTexture.HitTest(Input.GetTouch(x).position)))
                     {
                         if ((Input.GetTouch(x).phase == TouchPhase.Began))
@@ -119,7 +118,7 @@ public class GUI_Jump_Touch_Script : MonoBehaviour
                             guiTexture.color = color;
                             // The action checks giga arms first, then the code launcher, then a
                             // plain jump.
-                            if ((playerUpgradeScript.gigaUpgrade == test))
+                            if (playerUpgradeScript.gigaUpgrade)
                             {
                                 // animationController stays set after a drop starts, so later
                                 // presses do not start DropObject again while it is set.
@@ -132,7 +131,7 @@ public class GUI_Jump_Touch_Script : MonoBehaviour
                             }
                             else
                             {
-                                if ((playerUpgradeScript.codeLauncherUpgrade == test))
+                                if (playerUpgradeScript.codeLauncherUpgrade)
                                 {
                                     playerUpgradeScript.PlayerJump();
                                     StartCoroutine(playerUpgradeScript.PlayerLauncher());

@@ -33,7 +33,6 @@ public class GameOver_ButtonActivate : MonoBehaviour
 	// Update is called once per frame
 	public virtual void Update ()
 	{
-		bool tempGlow = true;
 		if (Input.touches.Length > 0)
 		{
 			for (int i = 0; i < Input.touchCount; i++)
@@ -51,14 +50,14 @@ public class GameOver_ButtonActivate : MonoBehaviour
 						// on every release over it.
 						if (hasTouched)
 						{
-							if (button == GameOverButtons.Restart && touchContScript.canTouch == tempGlow)
+							if (button == GameOverButtons.Restart && touchContScript.canTouch)
 							{
 								// canTouch is cleared before loading, so a second touch cannot
 								// start another load.
 								touchContScript.canTouch = false;
 	    						Application.LoadLevel(PlayerPrefs.GetInt("RestartLevel"));
 							}
-							else if (button == GameOverButtons.MainMenu && touchContScript.canTouch == tempGlow)
+							else if (button == GameOverButtons.MainMenu && touchContScript.canTouch)
 							{
 								touchContScript.canTouch = false;
 		    					Application.LoadLevel(1);

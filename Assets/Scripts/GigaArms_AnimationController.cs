@@ -19,14 +19,12 @@ public class GigaArms_AnimationController : MonoBehaviour
 	//An animation that plays while the arms are idle
 	public virtual IEnumerator IdleAnimation()
 	{
-		bool carried = true;
-		
 		//Play an idle animation machine
 		while(gigaControllerScript.ArmState == ArmStates.Idle){
 		
 			// When carrying, only the raised idle plays; otherwise one of three idles is picked at
 			// random.
-			if(gigaControllerScript.isCarrying == carried) {
+			if(gigaControllerScript.isCarrying) {
 				if(!animation.isPlaying)
 					animation.CrossFade("Giga_Up_Idle");
 			} else {

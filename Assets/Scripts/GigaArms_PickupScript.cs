@@ -52,10 +52,8 @@ public class GigaArms_PickupScript : MonoBehaviour
 	
 	void OnTriggerEnter (Collider theCollider)
 	{
-		bool pickupObjectActive = true;
-
 		//Makes sure that the object can't appear after the player uses the upgrade - prevent spawning cheats
-		if(theCollider.tag == "Player" && pickupObject.activeInHierarchy == pickupObjectActive)
+		if(theCollider.tag == "Player" && pickupObject.activeInHierarchy)
 		{		 
 			//Destroy the current upgrade
 			if(playerUpgradeCont.currentUpgrade != null)

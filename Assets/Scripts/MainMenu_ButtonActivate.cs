@@ -30,7 +30,6 @@ public class MainMenu_ButtonActivate : MonoBehaviour {
 
     public virtual void Update()
     {//this works for ALL of this level
-		bool canTouch = true;
 			
         //Sets a default texture for the token on the menu while no one is touching the screen.
         if (Input.touches.Length <= 0)
@@ -51,7 +50,7 @@ public class MainMenu_ButtonActivate : MonoBehaviour {
                     {
 						
 						//Checks if the button is the right button, and if it's the only active button permitted at once.
-						if(Button == MainMenuOptions.Start && touchContScript.canTouch == canTouch){
+						if(Button == MainMenuOptions.Start && touchContScript.canTouch){
 							
 							//If so, then call function that'll change the game scene.
 							touchContScript.canTouch = false;
@@ -62,7 +61,7 @@ public class MainMenu_ButtonActivate : MonoBehaviour {
 							
 						}
 						//Checks if the button is the right button, and if it's the only active button permitted at once.
-						else if(Button == MainMenuOptions.Options && touchContScript.canTouch == canTouch){
+						else if(Button == MainMenuOptions.Options && touchContScript.canTouch){
 							
 							//If so, then call function that'll change the options menu.
 							touchContScript.canTouch = false;
@@ -71,7 +70,7 @@ public class MainMenu_ButtonActivate : MonoBehaviour {
 							
 						}
 						//Checks if the button is the right button, and if it's the only active button permitted at once.
-						else if(Button == MainMenuOptions.Extras && touchContScript.canTouch == canTouch){
+						else if(Button == MainMenuOptions.Extras && touchContScript.canTouch){
 							
 							
 							//If so, then call function that'll change the "Extra" Menu
@@ -79,7 +78,7 @@ public class MainMenu_ButtonActivate : MonoBehaviour {
 							
 						}
 						//Checks if the button is the right button, and if it's the only active button permitted at once.
-						else if(Button == MainMenuOptions.Exit && touchContScript.canTouch == canTouch){
+						else if(Button == MainMenuOptions.Exit && touchContScript.canTouch){
 							
 							// Preferences are written out explicitly before quitting so unlock
 							// progress is kept.

@@ -28,9 +28,8 @@ public class MediaManager : MonoBehaviour
 	}
 	
 	public void Update (){
-		bool showGUI = true;
 		// Check if the media is unlocked.
-		if(mediaUnlocked == showGUI)	
+		if(mediaUnlocked)	
 			// Reset the touch.
 			if(Input.touches.Length <= 0){
 				guiTexture.texture = unlocked;

@@ -16,7 +16,6 @@ public class MediaMenuController : MonoBehaviour
 	}
 	
 	public void Update (){
-		bool whatever = true;
 		// Reset the touch.
 		if(Input.touches.Length <= 0){
 			return;
@@ -26,7 +25,7 @@ public class MediaMenuController : MonoBehaviour
 					if(Input.GetTouch(t).phase == TouchPhase.Ended){
 						// Locked frames ignore taps. Only unlocked or active frames respond.
 						if(guiTexture.texture == unlockedFrame || guiTexture.texture == activeFrame){
-							if(loadsLevel == whatever){
+							if(loadsLevel){
 								// The music object is destroyed before scene index 7 loads. Code
 								// below still runs this frame.
 								Destroy(GameObject.Find("Music"));

@@ -13,8 +13,6 @@ public class MixerVolumeController : MonoBehaviour
 	/// </summary>
 	public void Update()
 	{
-		bool TRUE = true;
-		
 		//Set Music Volume
 		if(volumeType == MixerType.Music)
 		{
@@ -26,7 +24,7 @@ public class MixerVolumeController : MonoBehaviour
 		{
 			audio.volume = PlayerPrefs.GetFloat("SFXSetting");
 			
-			if(mixerSettingSlider.shouldPlay == TRUE && !audio.isPlaying)
+			if(mixerSettingSlider.shouldPlay && !audio.isPlaying)
 			{
 				// A new clip is picked only after the last one stops. The integer Range excludes
 				// its max, so the index is 0 to Length-1, and sfxClips must hold at least one

@@ -102,7 +102,6 @@ public class MovingPlatform : MonoBehaviour
     /// </summary>
     public virtual void BackAndForth()
     {
-        bool forward = true;
         if ((transform.position == endPoint))
         {
             if ((endPoint == endTransform.position))
@@ -128,7 +127,7 @@ public class MovingPlatform : MonoBehaviour
                     // midTransBox is the index of the waypoint being approached.
                     if (((midTransform.Length != 0) && (endPoint == midTransform[midTransBox].position)))
                     {
-                        if ((movingForward == forward))
+                        if (movingForward)
                         {
                             startPoint = endPoint;
                             if ((midTransBox == (midTransform.Length - 1)))
@@ -178,7 +177,6 @@ public class MovingPlatform : MonoBehaviour
     /// </summary>
     public virtual void OneWay()
     {
-        bool forward = true;
         if ((transform.position == endPoint))
         {
             if ((endPoint == endTransform.position))
@@ -199,7 +197,7 @@ public class MovingPlatform : MonoBehaviour
                 }
                 else
                 {
-                    if (((((midTransform.Length != 0) && (endPoint == midTransform[midTransBox].position)) && (movingForward == forward))))
+                    if (((((midTransform.Length != 0) && (endPoint == midTransform[midTransBox].position)) && movingForward)))
                     {
                         startPoint = endPoint;
                         if ((midTransBox == (midTransform.Length - 1)))

@@ -47,13 +47,12 @@ public class ObjectTransparency
 	/// </summary>
 	public virtual IEnumerator UpdateAlpha (  float startLevel,   float endLevel,   float duration) //This controls the fading between two different shaders.
 	{
-		var condition = true;
 		// With duration 1.5, speed is about 0.667, so t reaches 1 after roughly 1.5 seconds.
 		var speed = 1.0F / duration; //This float will determine the speed of the fade.
 		var t = 0F;		
 		while (t < 1.0F) //This while loop will continue until the duration has finished it's count.
 		{
-			if (this.fadeCheckScript.playerBehindWall == condition) //Checks to see if the player is in the trigger.
+			if (this.fadeCheckScript.playerBehindWall) //Checks to see if the player is in the trigger.
 			{	
 				// t stays below 1 in the loop, so endLevel itself is never written; the last alpha
 				// set is just above it.
@@ -97,9 +96,8 @@ public class ObjectTransparency
 
 	public virtual IEnumerator ShaderChanger ()
 	{
-		var condition = true;
 		// Both branches follow playerBehindWall, so callers must set it first.
-		if (this.fadeCheckScript.playerBehindWall == condition) //Checks to see if the shader is not transparent and if the player has stepped inside the trigger.
+		if (this.fadeCheckScript.playerBehindWall) //Checks to see if the shader is not transparent and if the player has stepped inside the trigger.
 		{
 			// The shader is swapped before the fade, so the alpha changes are drawn with the
 			// second shader.

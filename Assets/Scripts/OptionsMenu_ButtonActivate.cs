@@ -19,8 +19,6 @@ public class OptionsMenu_ButtonActivate : MonoBehaviour
 	
 	void Update()
 	{
-		bool ono = true;
-		
 		if(Input.touches.Length <= 0)
 		{
 			guiTexture.texture = frame1;
@@ -39,7 +37,7 @@ public class OptionsMenu_ButtonActivate : MonoBehaviour
 					{
 						// The shared canTouch flag is cleared before loading so a second finger
 						// ending in the same frame cannot trigger a second load.
-						if(Button == OptionsMenuOptions.Back && touchContScript.canTouch == ono)
+						if(Button == OptionsMenuOptions.Back && touchContScript.canTouch)
 						{
 							touchContScript.canTouch = false;
 							

@@ -52,8 +52,6 @@ public class PausedButtonsScript : MonoBehaviour
 	
 	void Update()
 	{
-		bool hux = true;
-				
 		if(Input.touches.Length <= 0)
 		{
 			// The pause button fades to half alpha instead of swapping frames when nothing is
@@ -91,7 +89,7 @@ public class PausedButtonsScript : MonoBehaviour
 					}
 					if(Input.GetTouch(i).phase == TouchPhase.Ended)
 					{
-						if(Button == PauseButtons.Pause && canTouch == hux)
+						if(Button == PauseButtons.Pause && canTouch)
 						{
 							// timeScale 0 is the paused state, so this branch resumes and clears
 							// the dark overlay.
@@ -131,7 +129,7 @@ public class PausedButtonsScript : MonoBehaviour
 								Time.timeScale = 0;
 							}
 						}
-						else if(Button == PauseButtons.Restart && canTouch == hux)
+						else if(Button == PauseButtons.Restart && canTouch)
 						{
 							// timeScale must be reset before loading or the new scene starts
 							// frozen.
@@ -140,7 +138,7 @@ public class PausedButtonsScript : MonoBehaviour
 							
 							Application.LoadLevel(Application.loadedLevel);
 						}
-						else if(Button == PauseButtons.Main_Menu && canTouch == hux)
+						else if(Button == PauseButtons.Main_Menu && canTouch)
 						{
 							Time.timeScale = 1;
 							canTouch = true;

@@ -18,11 +18,9 @@ public class Pickup_Lives : MonoBehaviour
 	
 	IEnumerator OnTriggerEnter(Collider theCollider)
 	{
-		bool graphicsIsActive = true;
-		
 		// Checking that the graphics are active stops a second life from being given during the 3
 		// s wait.
-		if(theCollider.tag == "Player" && graphics.activeInHierarchy == graphicsIsActive)
+		if(theCollider.tag == "Player" && graphics.activeInHierarchy)
 		{
 			graphics.SetActive(false);
 			

@@ -62,11 +62,10 @@ public class PlayerUpgradeController : MonoBehaviour
 
 	public virtual void PlayerJump()
 	{
-		bool flag = true;
 		if (!this.rigidbody.isKinematic)
 		{
 			// On ground the jump sets only the vertical velocity to 5, keeping horizontal motion.
-			if (inContact == flag)
+			if (inContact)
 			{
 				int y = 5;
 				Vector3 velocity = this.rigidbody.velocity;
@@ -83,10 +82,9 @@ public class PlayerUpgradeController : MonoBehaviour
 
 	public virtual IEnumerator PlayerLauncher()
 	{
-		bool flag = true;
 		// Launcher works only in the air and once per airtime; launches resets to 0 on landing
 		// with a Grounded tag.
-		if (!inContact && codeLauncherUpgrade == flag && launches <= 0)
+		if (!inContact && codeLauncherUpgrade && launches <= 0)
 		{
 			inAir = true;
 			launches++;

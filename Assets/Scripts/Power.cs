@@ -30,13 +30,12 @@ public class Power : MonoBehaviour
 	{
 		// Other leaves powerIs to be set by another script; the two object types mirror whether
 		// powerObject is active.
-		bool flag = true;
 		if (powerType == PowerType.Other)
 		{
 		}
 		else if (powerType == PowerType.ObjectActive)
 		{
-			if (powerObject.activeInHierarchy == flag)
+			if (powerObject.activeInHierarchy)
 			{
 				powerIs = PowerIs.On;
 			}
@@ -57,7 +56,7 @@ public class Power : MonoBehaviour
 			}
 		}
 		// vibrateCont makes the vibration fire only on the first switch to On and never again.
-		if (powerIs == PowerIs.On && wantToVibrate == flag && !vibrateCont)
+		if (powerIs == PowerIs.On && wantToVibrate && !vibrateCont)
 		{
 			vibrateCont = true;
 			if (PlayerPrefs.GetInt("VibrateSetting") == 1)

@@ -113,13 +113,12 @@ public class PowerCrystal : MonoBehaviour
 
 	public virtual IEnumerator CrystalPowerDown()
 	{
-		bool flag = true;
 		isPowered = true;
 		isPoweringDown = true;
 		// Fade runs over poweredLength seconds; 4 gives a speed of 0.25 per second.
 		float speed = 1f / poweredLength;
 		float t = 0f;
-		while (t < 1f && isPoweringDown == flag)
+		while (t < 1f && isPoweringDown)
 		{
 			crystalRenderer[0].renderer.material.color = Color32.Lerp(poweredColor, depoweredColor, t);
 			crystalRenderer[1].renderer.material.color = Color32.Lerp(poweredColor, depoweredColor, t);

@@ -15,10 +15,9 @@ public class PowerCrystalController : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		// Power turns on only when every crystal in the array is powered at the same time, checked
 		// in order from index 0; arrays of one to six crystals are handled.
-		if (powerScript.powerIs == PowerIs.Off && powerCrystals[0].isPowered == flag)
+		if (powerScript.powerIs == PowerIs.Off && powerCrystals[0].isPowered)
 		{
 			if (powerCrystals.Length == 1)
 			{
@@ -27,35 +26,35 @@ public class PowerCrystalController : MonoBehaviour
 				powerScript.powerIs = PowerIs.On;
 				StartCoroutine_Auto(ShowDoor());
 			}
-			else if (powerCrystals[1].isPowered == flag)
+			else if (powerCrystals[1].isPowered)
 			{
 				if (powerCrystals.Length == 2)
 				{
 					powerScript.powerIs = PowerIs.On;
 					StartCoroutine_Auto(ShowDoor());
 				}
-				else if (powerCrystals[2].isPowered == flag)
+				else if (powerCrystals[2].isPowered)
 				{
 					if (powerCrystals.Length == 3)
 					{
 						powerScript.powerIs = PowerIs.On;
 						StartCoroutine_Auto(ShowDoor());
 					}
-					else if (powerCrystals[3].isPowered == flag)
+					else if (powerCrystals[3].isPowered)
 					{
 						if (powerCrystals.Length == 4)
 						{
 							powerScript.powerIs = PowerIs.On;
 							StartCoroutine_Auto(ShowDoor());
 						}
-						else if (powerCrystals[4].isPowered == flag)
+						else if (powerCrystals[4].isPowered)
 						{
 							if (powerCrystals.Length == 5)
 							{
 								powerScript.powerIs = PowerIs.On;
 								StartCoroutine_Auto(ShowDoor());
 							}
-							else if (powerCrystals[5].isPowered == flag)
+							else if (powerCrystals[5].isPowered)
 							{
 								powerScript.powerIs = PowerIs.On;
 								StartCoroutine_Auto(ShowDoor());

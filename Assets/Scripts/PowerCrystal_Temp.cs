@@ -43,7 +43,6 @@ public class PowerCrystal_Temp : MonoBehaviour
 
 	public virtual IEnumerator OnTriggerEnter(Collider theCollider)
 	{
-		bool flag = true;
 		if (theCollider.tag == "Player")
 		{
 			this.audio.clip = powerScript.powerUpHit;
@@ -51,7 +50,7 @@ public class PowerCrystal_Temp : MonoBehaviour
 			crystalParent.animation.Play("PowerCrystalShake1");
 			// Touching either crystal while one is powered marks a restart so the interrupted fade
 			// does not clear isPowered.
-			if (isPowered == flag || otherCrystal.isPowered == flag)
+			if (isPowered || otherCrystal.isPowered)
 			{
 				isRestarting = true;
 			}
@@ -71,12 +70,11 @@ public class PowerCrystal_Temp : MonoBehaviour
 
 	public virtual IEnumerator CrystalPowerDown()
 	{
-		bool flag = true;
 		isPowered = true;
 		isPoweringDown = true;
 		float speed = 1f / poweredLength;
 		float t = 0f;
-		while (t < 1f && isPoweringDown == flag)
+		while (t < 1f && isPoweringDown)
 		{
 			crystalRenderer[0].renderer.material.color = Color32.Lerp(poweredColor, depoweredColor, t);
 			crystalRenderer[1].renderer.material.color = Color32.Lerp(poweredColor, depoweredColor, t);

@@ -10,10 +10,9 @@ public class PowerCrystal_TempCont : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		// The pair powers the linked Power while either crystal is lit and turns it off when both
 		// are dark.
-		if (powerCrystals[0].isPowered == flag || powerCrystals[1].isPowered == flag)
+		if (powerCrystals[0].isPowered || powerCrystals[1].isPowered)
 		{
 			powerScript.powerIs = PowerIs.On;
 		}

@@ -46,8 +46,6 @@ public class SectorSelect_ButtonActivate : MonoBehaviour
 	
 	void Update()
 	{
-		bool gov = true;
-		
 		if(Input.touches.Length <= 0)
 		{
 			guiTexture.texture = frame1;
@@ -64,7 +62,7 @@ public class SectorSelect_ButtonActivate : MonoBehaviour
 					}
 					if(Input.GetTouch(i).phase == TouchPhase.Ended)
 					{
-						if(button == SectorSelectButtons.Left && touchContScript.canTouch == gov)
+						if(button == SectorSelectButtons.Left && touchContScript.canTouch)
 						{
 							touchContScript.canTouch = false;
 							
@@ -85,7 +83,7 @@ public class SectorSelect_ButtonActivate : MonoBehaviour
 								touchContScript.canTouch = true;
 							}
 						}
-						else if(button == SectorSelectButtons.Right && touchContScript.canTouch == gov)
+						else if(button == SectorSelectButtons.Right && touchContScript.canTouch)
 						{
 							touchContScript.canTouch = false;
 							
@@ -102,7 +100,7 @@ public class SectorSelect_ButtonActivate : MonoBehaviour
 								touchContScript.canTouch = true;
 							}
 						}
-						else if(button == SectorSelectButtons.Select && touchContScript.canTouch == gov)
+						else if(button == SectorSelectButtons.Select && touchContScript.canTouch)
 						{
 							touchContScript.canTouch = false;
 							

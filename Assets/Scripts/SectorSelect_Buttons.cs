@@ -20,14 +20,13 @@ public class SectorSelect_Buttons : MonoBehaviour
 
     public virtual void OnTouchDown(Vector3 point)
     {
-        bool tempRun = true;
-        if (touchController.canTouch == tempRun)
+        if (touchController.canTouch)
         {
-            if (button == ConsoleOptions.Left && touchController.canTouch == tempRun)
+            if (button == ConsoleOptions.Left && touchController.canTouch)
             {
                 selectControllerScript.DecreaseSector();
             }
-            else if (button == ConsoleOptions.Right && touchController.canTouch == tempRun)
+            else if (button == ConsoleOptions.Right && touchController.canTouch)
             {
                 selectControllerScript.IncreaseSector();
             }
@@ -45,10 +44,9 @@ public class SectorSelect_Buttons : MonoBehaviour
 
     public virtual void OnTouchUp(Vector3 point)
     {
-        bool tempRun = true;
         // Return fires only on release over Back while input is enabled. canTouch is then cleared
         // to block repeats.
-        if (touchController.canTouch == tempRun && button == ConsoleOptions.Back)
+        if (touchController.canTouch && button == ConsoleOptions.Back)
         {
             touchController.canTouch = false;
             renderer.material.mainTexture = regTexture;

@@ -35,9 +35,7 @@ public class SkyboxColorChange : MonoBehaviour
 	
 	IEnumerator BackgroundFadeController()
 	{
-		bool brood = true;
-				
-		while(objectFlicker == brood)
+		while(objectFlicker)
 		{
 			yield return StartCoroutine(BackgroundFade(color1, color2, fadeDuration));
 			yield return StartCoroutine(BackgroundFade(color2, color1, fadeDuration));

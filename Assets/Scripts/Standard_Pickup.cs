@@ -38,11 +38,9 @@ public class Standard_Pickup : MonoBehaviour
 
 	{
 
-	bool triggered = true;
-
 	// canPickup makes the pickup fire once even if the player re-enters during the three-second
 	// delay.
-	if(theCollider.tag == "Player" && canPickup == triggered)
+	if(theCollider.tag == "Player" && canPickup)
 
 	{
 

@@ -21,12 +21,8 @@ public class TeleportOperator : MonoBehaviour
 
 	{
 
-	bool triggered;
-
-	triggered = true;
-
 	// The flag is read on this portal's config, while Teleport clears it on the exit portal.
-	if(portalConfigScript.readyToTeleport == triggered)
+	if(portalConfigScript.readyToTeleport)
 
 	{
 

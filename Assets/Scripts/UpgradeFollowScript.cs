@@ -19,7 +19,6 @@ public class UpgradeFollowScript : MonoBehaviour
 	void Update () 
 	{
 		// While player is null every frame, StopFollow runs and deactivates this object.
-		bool isFollowingFlag = true;
 		
 		//Judgement for when the game object is told to follow the player
 		if(player == null)
@@ -27,7 +26,7 @@ public class UpgradeFollowScript : MonoBehaviour
 			StopFollow();
 		}
 		
-		else if(isFollowing == isFollowingFlag)
+		else if(isFollowing)
 		{
 			// Keeps the player's position but takes its rotation from "PlayerUpgrade".
 			transform.position = player.transform.position + new Vector3(0,0,0);

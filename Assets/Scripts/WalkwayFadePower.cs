@@ -16,21 +16,18 @@ public class WalkwayFadePower : MonoBehaviour
 	
 	void Update ()
 	{
-		//Declared here because the values for the declared variables is always the same and in most cases this practice is encouraged in the unity 3d community.
-		bool powerIsOn = true;
-		
 		//Check that the power is powered on
 		if(powerScript.powerIs == PowerIs.On)
 		{	
 	
 			//If the walkway is to be faded in...
-			if(poweringUp == powerIsOn)
+			if(poweringUp)
 			{
 				// Cleared before starting so PowerUp runs only once per power-on.
 				poweringUp = false;
 				StartCoroutine(PowerUp());
 			}
-			else if(poweringDown == powerIsOn)
+			else if(poweringDown)
 			{
 				//Change the alpha value of the object to it's power value
 				float alphaValue = powerScript.powerAmount;
