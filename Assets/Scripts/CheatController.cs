@@ -34,10 +34,10 @@ public class CheatController : MonoBehaviour
 	
 	void SpawnHat()
 	{
-		var temp3 = (GameObject)(Instantiate(cheat_Hat_Prefab, GameObject.Find("PlayerUpgrade").transform.position, Quaternion.identity));
+		var hat = (GameObject)Instantiate(cheat_Hat_Prefab, GameObject.Find("PlayerUpgrade").transform.position, Quaternion.identity);
 		// Parenting makes the hat follow the player upgrade object.
-		temp3.transform.parent = GameObject.Find("PlayerUpgrade").transform;
-		temp3.transform.name = cheat_Hat_Prefab.name;
-		currentHat = temp3;
+		hat.transform.parent = GameObject.Find("PlayerUpgrade").transform;
+		hat.transform.name = cheat_Hat_Prefab.name;
+		currentHat = hat;
 	}
 }

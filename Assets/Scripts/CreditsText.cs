@@ -63,17 +63,17 @@ public class CreditsText : MonoBehaviour
 		float speed = 1.0f / duration;
 		float t = 0;
 		while(t < 1.0f){
-			Color a = thisGUI.color;
-			a.a = Mathf.Lerp(startAlpha, endAlpha, t);
-			thisGUI.color = a;
+			Color fadeColor = thisGUI.color;
+			fadeColor.a = Mathf.Lerp(startAlpha, endAlpha, t);
+			thisGUI.color = fadeColor;
 			yield return null;
 			t += Time.deltaTime * speed;
 		}
 		// The loop exits with t at or past 1 before that value is applied, so the end alpha is set
 		// exactly here.
-		Color b = thisGUI.color;
-		b.a = endAlpha;
-		thisGUI.color = b;
+		Color endColor = thisGUI.color;
+		endColor.a = endAlpha;
+		thisGUI.color = endColor;
 	}
 
 	/// <summary>

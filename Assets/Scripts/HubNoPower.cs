@@ -41,14 +41,12 @@ public class HubNoPower : MonoBehaviour
 			lightsToFlicker[0].intensity = Mathf.Lerp(1.5f,0.5f,t);
 			lightsToFlicker[1].intensity = Mathf.Lerp(1.5f,0.5f,t);
 			lightsToFlicker[2].intensity = Mathf.Lerp(1.5f,0.5f,t);
-			float g = Mathf.Lerp(0.3f,0.1f,t);
-			Color h = transparentObjects[0].renderer.material.color;
-			h.a = g;
-			transparentObjects[0].renderer.material.color = h;
-			float i = Mathf.Lerp(0.3f,0.1f,t);
-			Color j = transparentObjects[1].renderer.material.color;
-			j.a = i;
-			transparentObjects[1].renderer.material.color = j;
+			Color color0 = transparentObjects[0].renderer.material.color;
+			color0.a = Mathf.Lerp(0.3f,0.1f,t);
+			transparentObjects[0].renderer.material.color = color0;
+			Color color1 = transparentObjects[1].renderer.material.color;
+			color1.a = Mathf.Lerp(0.3f,0.1f,t);
+			transparentObjects[1].renderer.material.color = color1;
 			yield return null;
 		}
 		// The loop stops just before t reaches 1, so the low value is set exactly here.
@@ -61,14 +59,12 @@ public class HubNoPower : MonoBehaviour
 			lightsToFlicker[0].intensity = Mathf.Lerp(0.5f,1.5f,t);
 			lightsToFlicker[1].intensity = Mathf.Lerp(0.5f,1.5f,t);
 			lightsToFlicker[2].intensity = Mathf.Lerp(0.5f,1.5f,t);
-			float k = Mathf.Lerp(0.1f,0.3f,t);
-			Color l = transparentObjects[0].renderer.material.color;
-			l.a = k;
-			transparentObjects[0].renderer.material.color = l;
-			float m = Mathf.Lerp(0.1f,0.3f,t);
-			Color n = transparentObjects[1].renderer.material.color;
-			n.a = m;
-			transparentObjects[1].renderer.material.color = n;
+			Color color0 = transparentObjects[0].renderer.material.color;
+			color0.a = Mathf.Lerp(0.1f,0.3f,t);
+			transparentObjects[0].renderer.material.color = color0;
+			Color color1 = transparentObjects[1].renderer.material.color;
+			color1.a = Mathf.Lerp(0.1f,0.3f,t);
+			transparentObjects[1].renderer.material.color = color1;
 			yield return null;
 		}
 		flickering = false;

@@ -70,8 +70,7 @@ public class MovingPlatform : MonoBehaviour
             }
             // step is the fraction of the current leg, not a distance, so a leg takes 1/speed
             // seconds whatever its length. At speed 2 every leg lasts 0.5 s once ramped up.
-            float distance = ((Time.deltaTime * speed));
-            step = (step + distance);
+            step = step + Time.deltaTime * speed;
             // Clamping makes the last Lerp land on endPoint, which the arrival checks compare
             // against.
             step = Mathf.Clamp01(step);
@@ -242,16 +241,16 @@ public class MovingPlatform : MonoBehaviour
     }
  
     /// <summary>
-    /// inty 0 restarts forward from home, 1 reverses from endTransform, and 2 heads straight home.
+    /// leg 0 restarts forward from home, 1 reverses from endTransform, and 2 heads straight home.
     /// The stop clip plays, and after waitTime the new leg begins at step 0.
     /// </summary>
-    public virtual IEnumerator WaitTime(int inty)
+    public virtual IEnumerator WaitTime(int leg)
     {
         audio.clip = stopAudio;
         audio.Play();
         audio.loop = false; 
         yield return new WaitForSeconds(waitTime);
-        if ((inty == 0))
+        if ((leg == 0))
         {
             startPoint = endPoint;
             if ((midTransform.Length != 0))
@@ -268,7 +267,7 @@ public class MovingPlatform : MonoBehaviour
         }
         else
         {
-            if ((inty == 1))
+            if ((leg == 1))
             {
                 startPoint = endPoint;
                 if ((midTransform.Length != 0))
@@ -287,7 +286,7 @@ public class MovingPlatform : MonoBehaviour
             }
             else
             {
-                if ((inty == 2))
+                if ((leg == 2))
                 {
                     startPoint = endPoint;
                     endPoint = returnPoint;

@@ -99,10 +99,9 @@ public class PausedButtonsScript : MonoBehaviour
 								
 								//resume
 								screenEffectGUI.color = Color.white;
-								int ten = 0;
-								Color sws = screenEffectGUI.color;
-								sws.a = ten;
-								screenEffectGUI.color = sws;
+								Color overlayColor = screenEffectGUI.color;
+								overlayColor.a = 0;
+								screenEffectGUI.color = overlayColor;
 								guiTexture.texture = frame1;
 								pauseMenu.gameObject.SetActive(false);
 							}
@@ -111,10 +110,9 @@ public class PausedButtonsScript : MonoBehaviour
 								//Pause
 								pauseMenu.gameObject.SetActive(true);
 								screenEffectGUI.color = Color.black;
-								float neven = 0.3f;
-								Color sax = screenEffectGUI.color;
-								sax.a = neven;
-								screenEffectGUI.color = sax;
+								Color overlayColor = screenEffectGUI.color;
+								overlayColor.a = 0.3f;
+								screenEffectGUI.color = overlayColor;
 								guiTexture.texture = frame2;
 								
 								if(GameObject.Find("HUB"))

@@ -38,9 +38,8 @@ public class PlatformShaderChange
 				this.placeObjectsHere[i].gameObject.renderer.material.shader = this.shaderSecond;
 					// With desiredAlpha 0.4, each listed object is set to 40% opacity at once,
 					// with no gradual fade.
-					var newAlpha = this.desiredAlpha;
 				var tempColor = this.placeObjectsHere[i].gameObject.renderer.material.color;
-				tempColor.a = newAlpha;
+				tempColor.a = this.desiredAlpha;
 				this.placeObjectsHere[i].gameObject.renderer.material.color = tempColor;
 				yield return null;
 
@@ -49,16 +48,16 @@ public class PlatformShaderChange
 		} 
 		else 
 		{
-			var inty = 0;
+			var i = 0;
 			
-			while (inty < this.placeObjectsHere.Length)
+			while (i < this.placeObjectsHere.Length)
 			{
 				// Only the shader is restored here; the lowered alpha set on entry is left on the
 				// material.
-				this.placeObjectsHere[inty].gameObject.renderer.material.shader = this.shaderMain;
+				this.placeObjectsHere[i].gameObject.renderer.material.shader = this.shaderMain;
 				yield return null;
 				
-				inty++;
+				i++;
 			}
 
 		}

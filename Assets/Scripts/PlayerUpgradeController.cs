@@ -67,9 +67,8 @@ public class PlayerUpgradeController : MonoBehaviour
 			// On ground the jump sets only the vertical velocity to 5, keeping horizontal motion.
 			if (inContact)
 			{
-				int y = 5;
 				Vector3 velocity = this.rigidbody.velocity;
-				velocity.y = y;
+				velocity.y = 5;
 				this.rigidbody.velocity = velocity;
 			}
 			else if (PlayerPrefs.GetInt("Cheat_Jump") == 1 && !codeLauncherUpgrade && launches <= 0)
@@ -133,16 +132,15 @@ public class PlayerUpgradeController : MonoBehaviour
 			inContact = true;
 			launches = 0;
 		}
-		float f;
 		// Impact sound uses upward relative speed only; below 1 stays silent. Volume is speed / 10
 		// capped by the SFX setting, so 8 gives 0.8.
-		float num = (f = theCollision.relativeVelocity.y);
-		if (!(num < 1f))
+		float volume = theCollision.relativeVelocity.y;
+		if (!(volume < 1f))
 		{
-			f /= 10f;
-			f = Mathf.Clamp(f, 0f, PlayerPrefs.GetFloat("SFXSetting"));
+			volume /= 10f;
+			volume = Mathf.Clamp(volume, 0f, PlayerPrefs.GetFloat("SFXSetting"));
 			this.audio.clip = groundHit;
-			hitAudioSource.volume = f;
+			hitAudioSource.volume = volume;
 			this.audio.Play();
 		}
 	}

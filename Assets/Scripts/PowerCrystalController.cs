@@ -68,21 +68,21 @@ public class PowerCrystalController : MonoBehaviour
 
 	public virtual IEnumerator ShowDoor()
 	{
-		GameObject gameObject = GameObject.Find("ElevatorDoorsDown");
-		Vector3 position = gameObject.transform.position;
-		Transform transform = GameObject.Find("PoweredCamPos").transform;
-		Transform transform2 = GameObject.Find("DefaultCamPos").transform;
+		GameObject elevatorDoors = GameObject.Find("ElevatorDoorsDown");
+		Vector3 position = elevatorDoors.transform.position;
+		Transform poweredCamPos = GameObject.Find("PoweredCamPos").transform;
+		Transform defaultCamPos = GameObject.Find("DefaultCamPos").transform;
 		// Camera moves to the powered view in 1 second, plays the door animation, then returns in
 		// 2 seconds.
-		yield return StartCoroutine_Auto(MoveCamera(transform2.position, transform.position, 1f));
-		gameObject.animation.Play("ElevatorDoorSwing1");
-		yield return StartCoroutine_Auto(MoveCamera(transform.position, transform2.position, 2f));
+		yield return StartCoroutine_Auto(MoveCamera(defaultCamPos.position, poweredCamPos.position, 1f));
+		elevatorDoors.animation.Play("ElevatorDoorSwing1");
+		yield return StartCoroutine_Auto(MoveCamera(poweredCamPos.position, defaultCamPos.position, 2f));
 	}
 
 	public virtual IEnumerator MoveCamera(Vector3 startPos, Vector3 endPos, float duration)
 	{
 		float speed = 1f / duration;
-		float t = default(float);
+		float t = 0f;
 		while (t < 1f)
 		{
 			cameraTrans.position = Vector3.Lerp(startPos, endPos, t);

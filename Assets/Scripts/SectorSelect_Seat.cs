@@ -127,28 +127,28 @@ public class SectorSelect_Seat : MonoBehaviour
 			guiConsole[2].gameObject.SetActive(true);
 			guiConsole[3].gameObject.SetActive(true);
 			// This fade takes about one second, half as long as the one above.
-			for (float css = 0; css < 1; css += Time.deltaTime)
+			for (float t = 0; t < 1; t += Time.deltaTime)
 			{
 				Color console0 = guiConsole[0].renderer.material.color;
-				console0.a = Mathf.Lerp(0, 1f, css);
+				console0.a = Mathf.Lerp(0, 1f, t);
 				guiConsole[0].renderer.material.color = console0;
 				Color console1 = guiConsole[1].renderer.material.color;
-				console1.a = Mathf.Lerp(0, 1f, css);
+				console1.a = Mathf.Lerp(0, 1f, t);
 				guiConsole[1].renderer.material.color = console1;
 				Color console2 = guiConsole[2].renderer.material.color;
-				console2.a = Mathf.Lerp(0, 1f, css);
+				console2.a = Mathf.Lerp(0, 1f, t);
 				guiConsole[2].renderer.material.color = console2;
 				Color console3 = guiConsole[3].renderer.material.color;
-				console3.a = Mathf.Lerp(0, 1f, css);
+				console3.a = Mathf.Lerp(0, 1f, t);
 				guiConsole[3].renderer.material.color = console3;
 				Color keyboard0 = guiKeyboards[0].renderer.material.color;
-				keyboard0.a = Mathf.Lerp(1f, 0.2f, css);
+				keyboard0.a = Mathf.Lerp(1f, 0.2f, t);
 				guiKeyboards[0].renderer.material.color = keyboard0;
 				Color keyboard1 = guiKeyboards[1].renderer.material.color;
-				keyboard1.a = Mathf.Lerp(1f, 0.2f, css);
+				keyboard1.a = Mathf.Lerp(1f, 0.2f, t);
 				guiKeyboards[1].renderer.material.color = keyboard1;
 				Color keyboard2 = guiKeyboards[2].renderer.material.color;
-				keyboard2.a = Mathf.Lerp(1f, 0.2f, css);
+				keyboard2.a = Mathf.Lerp(1f, 0.2f, t);
 				guiKeyboards[2].renderer.material.color = keyboard2;
 				yield return null;
 			}
@@ -160,28 +160,28 @@ public class SectorSelect_Seat : MonoBehaviour
 			// Return starts at once so the reverse camera animation plays while the console fades
 			// out.
 			StartCoroutine_Auto(Return());
-			for (float tr = 0; tr < 1; tr += Time.deltaTime / 2)
+			for (float t = 0; t < 1; t += Time.deltaTime / 2)
 			{
 				Color console0 = guiConsole[0].renderer.material.color;
-				console0.a = Mathf.Lerp(1f, 0, tr);
+				console0.a = Mathf.Lerp(1f, 0, t);
 				guiConsole[0].renderer.material.color = console0;
 				Color console1 = guiConsole[1].renderer.material.color;
-				console1.a = Mathf.Lerp(1f, 0, tr);
+				console1.a = Mathf.Lerp(1f, 0, t);
 				guiConsole[1].renderer.material.color = console1;
 				Color console2 = guiConsole[2].renderer.material.color;
-				console2.a = Mathf.Lerp(1f, 0, tr);
+				console2.a = Mathf.Lerp(1f, 0, t);
 				guiConsole[2].renderer.material.color = console2;
 				Color console3 = guiConsole[3].renderer.material.color;
-				console3.a = Mathf.Lerp(1f, 0, tr);
+				console3.a = Mathf.Lerp(1f, 0, t);
 				guiConsole[3].renderer.material.color = console3;
 				Color keyboard0 = guiKeyboards[0].renderer.material.color;
-				keyboard0.a = Mathf.Lerp(0.2f, 1f, tr);
+				keyboard0.a = Mathf.Lerp(0.2f, 1f, t);
 				guiKeyboards[0].renderer.material.color = keyboard0;
 				Color keyboard1 = guiKeyboards[1].renderer.material.color;
-				keyboard1.a = Mathf.Lerp(0.2f, 1f, tr);
+				keyboard1.a = Mathf.Lerp(0.2f, 1f, t);
 				guiKeyboards[1].renderer.material.color = keyboard1;
 				Color keyboard2 = guiKeyboards[2].renderer.material.color;
-				keyboard2.a = Mathf.Lerp(0.2f, 1f, tr);
+				keyboard2.a = Mathf.Lerp(0.2f, 1f, t);
 				guiKeyboards[2].renderer.material.color = keyboard2;
 				yield return null;
 			}
@@ -194,19 +194,19 @@ public class SectorSelect_Seat : MonoBehaviour
 			guiNorms[1].gameObject.SetActive(true);
 			guiNorms[2].gameObject.SetActive(true);
 			guiNorms[3].gameObject.SetActive(true);
-			for (float tr = 0; tr < 1; tr += Time.deltaTime / 2)
+			for (float t = 0; t < 1; t += Time.deltaTime / 2)
 			{
 				Color norm0 = guiNorms[0].color;
-				norm0.a = Mathf.Lerp(0, 0.4f, tr);
+				norm0.a = Mathf.Lerp(0, 0.4f, t);
 				guiNorms[0].color = norm0;
 				Color norm1 = guiNorms[1].color;
-				norm1.a = Mathf.Lerp(0, 0.3f, tr);
+				norm1.a = Mathf.Lerp(0, 0.3f, t);
 				guiNorms[1].color = norm1;
 				Color norm2 = guiNorms[2].color;
-				norm2.a = Mathf.Lerp(0, 0.3f, tr);
+				norm2.a = Mathf.Lerp(0, 0.3f, t);
 				guiNorms[2].color = norm2;
 				Color norm3 = guiNorms[3].color;
-				norm3.a = Mathf.Lerp(0, 0.5f, tr);
+				norm3.a = Mathf.Lerp(0, 0.5f, t);
 				guiNorms[3].color = norm3;
 				yield return null;
 			}

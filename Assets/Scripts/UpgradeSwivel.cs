@@ -43,21 +43,21 @@ public class UpgradeSwivel : MonoBehaviour
 		base.transform.position = player.transform.position + new Vector3(0f, 0f, 0f);
 		// Joystick axes are negated, so the upgrade faces opposite to the stick.
 		movementDirection = -moveJoystick.position.x * screenMovementRight + -moveJoystick.position.y * screenMovementForward;
-		Vector3 zero = Vector3.zero;
-		if (!(zero != Vector3.zero))
+		Vector3 faceDirection = Vector3.zero;
+		if (faceDirection == Vector3.zero)
 		{
-			zero = movementDirection;
+			faceDirection = movementDirection;
 		}
 		// With no stick input spin is stopped, so the upgrade does not keep rotating.
-		if (zero == Vector3.zero)
+		if (faceDirection == Vector3.zero)
 		{
 			this.rigidbody.angularVelocity = Vector3.zero;
 			return;
 		}
-		float num = AngleAroundAxis(base.transform.forward, zero, Vector3.up);
+		float angle = AngleAroundAxis(base.transform.forward, faceDirection, Vector3.up);
 		// Angular velocity is proportional to the remaining signed angle, so turning slows as the
 		// upgrade nears the target.
-		this.rigidbody.angularVelocity = Vector3.up * num * turningSmoothing;
+		this.rigidbody.angularVelocity = Vector3.up * angle * turningSmoothing;
 	}
 
 	/// <summary>
@@ -68,7 +68,7 @@ public class UpgradeSwivel : MonoBehaviour
 	{
 		dirA -= Vector3.Project(dirA, axis);
 		dirB -= Vector3.Project(dirB, axis);
-		float num = Vector3.Angle(dirA, dirB);
-		return num * (Vector3.Dot(axis, Vector3.Cross(dirA, dirB)) >= 0 ? 1 : -1);
+		float angle = Vector3.Angle(dirA, dirB);
+		return angle * (Vector3.Dot(axis, Vector3.Cross(dirA, dirB)) >= 0 ? 1 : -1);
 	}
 }
