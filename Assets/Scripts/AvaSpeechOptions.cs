@@ -72,7 +72,7 @@ public class AvaSpeechOptions : MonoBehaviour {
 		colliderPart3.gameObject.SetActive(true);
 		
 		// Starts the guide marker fully transparent so it only appears after the intro lines.
-		moveHelper.renderer.material.color = moveHelper.renderer.material.color = new Color(moveHelper.renderer.material.color.r, moveHelper.renderer.material.color.g, moveHelper.renderer.material.color.b, 0);
+		moveHelper.renderer.material.color = new Color(moveHelper.renderer.material.color.r, moveHelper.renderer.material.color.g, moveHelper.renderer.material.color.b, 0);
 			
 		// The wait comes before the music lookup, so an object named "Music" must exist one second
 		// after this starts.
@@ -109,15 +109,15 @@ public class AvaSpeechOptions : MonoBehaviour {
 		yield return StartCoroutine(TypeText(progress0part4));
 		
 		var t = 0.0f;
-		// Fades the marker in over about one second, then line 109 pins alpha at exactly 1 because
+		// Fades the marker in over about one second, then the line after the loop pins alpha at 1 because
 		// t can pass 1 before the last lerp.
 		while (t < 1) {
-			moveHelper.renderer.material.color = moveHelper.renderer.material.color = new Color(moveHelper.renderer.material.color.r, moveHelper.renderer.material.color.g, moveHelper.renderer.material.color.b, Mathf.Lerp(0f, 1f, t));
+			moveHelper.renderer.material.color = new Color(moveHelper.renderer.material.color.r, moveHelper.renderer.material.color.g, moveHelper.renderer.material.color.b, Mathf.Lerp(0f, 1f, t));
 		    yield return null;
 		    t += Time.deltaTime;
 		}
 		
-		moveHelper.renderer.material.color = moveHelper.renderer.material.color = new Color(moveHelper.renderer.material.color.r, moveHelper.renderer.material.color.g, moveHelper.renderer.material.color.b, 1);
+		moveHelper.renderer.material.color = new Color(moveHelper.renderer.material.color.r, moveHelper.renderer.material.color.g, moveHelper.renderer.material.color.b, 1);
 		
 		colliderPart1.gameObject.SetActive(false);
 		
@@ -203,7 +203,7 @@ public class AvaSpeechOptions : MonoBehaviour {
 		
 		var t = 0.0f;
 		while (t < 1) {
-			guiText.color = guiText.color = new Color(guiText.color.r, guiText.color.g, guiText.color.b, Mathf.Lerp(0f, 1f, t));
+			guiText.color = new Color(guiText.color.r, guiText.color.g, guiText.color.b, Mathf.Lerp(0f, 1f, t));
 		    yield return null;
 		    t += Time.deltaTime / 0.5f;
 		}
@@ -211,12 +211,12 @@ public class AvaSpeechOptions : MonoBehaviour {
 		
 		t = 0.0f;
 		while (t < 1) {
-			guiText.color = guiText.color = new Color(guiText.color.r, guiText.color.g, guiText.color.b, Mathf.Lerp(1f, 0f, t));
+			guiText.color = new Color(guiText.color.r, guiText.color.g, guiText.color.b, Mathf.Lerp(1f, 0f, t));
 		    yield return null;
 		    t += Time.deltaTime / 0.5f;
 		}
 		// Forces alpha to 0 because the loop can stop just short of it.
-		guiText.color = guiText.color = new Color(guiText.color.r, guiText.color.g, guiText.color.b, 0);
+		guiText.color = new Color(guiText.color.r, guiText.color.g, guiText.color.b, 0);
 	}
 	
 	/// <summary>

@@ -318,9 +318,8 @@ public class Bomb_Explosion : MonoBehaviour {
 	public virtual void VolumeController(){
 		// Gets the distance between the bomb and the player.
 		Transform playerPos = GameObject.Find("Player").transform;
-		Transform bombTrans = transform;
 		
-		float dist = Vector3.Distance(playerPos.transform.position, bombTrans.transform.position);
+		float dist = Vector3.Distance(playerPos.transform.position, transform.position);
 
 		
 		playerDistance = (int)dist;

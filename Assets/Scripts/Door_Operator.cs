@@ -58,7 +58,7 @@ public class Door_Operator : MonoBehaviour
 			keySpinSpeed.rotationSpeed = new Vector3(0, 300, 0);
 			keyCard.animation.Play("UseKeycard");
 			Transform player = GameObject.Find("Player").transform;
-			float speed = 0.44444445f;
+			float speed = 1f / 2.25f;
 			// A speed of 0.444 moves t from 0 to 1 in about 2.25 seconds. The start point follows
 			// the player's current position each frame.
 			for (float t = 0f; t < 1; t += Time.deltaTime * speed)

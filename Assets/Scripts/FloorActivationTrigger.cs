@@ -49,9 +49,8 @@ public class FloorActivationTrigger : MonoBehaviour
 		
 		renderer.material.color = Color.blue;
 		
-		float alphaValue = 0.2f;
 		Color objectColor = renderer.material.color;
-		objectColor.a = alphaValue;
+		objectColor.a = 0.2f;
 		renderer.material.color = objectColor;
 		
 		canActivate = true;

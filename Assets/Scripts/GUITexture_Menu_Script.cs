@@ -78,10 +78,9 @@ public class GUITexture_Menu_Script : MonoBehaviour
 		Position();
 		
 		// Set the z position after the previous position setting functions.
-		int zPos = zPosition;
 		// Only z changes, after Position, so the inspector depth orders overlapping GUITextures.
 		var pos = transform.position;
-		pos.z = zPos;
+		pos.z = zPosition;
 		transform.position = pos;
 	}
 	

@@ -39,9 +39,8 @@ public class GUITexture_Positioning_Lives : MonoBehaviour
 		Position();
 		
 		// Set the z position after the previous position setting functions.
-		int zPos = zPosition;
 		var pos = transform.position;
-		pos.z = zPos;
+		pos.z = zPosition;
 		transform.position = pos;
 	}
 

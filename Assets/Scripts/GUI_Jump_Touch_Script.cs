@@ -16,10 +16,8 @@ public class GUI_Jump_Touch_Script : MonoBehaviour
     
     public virtual void Start()
     {
-        float alpha = 0.3f;
-        
         Color color = guiTexture.color;
-        color.a = (alpha);
+        color.a = 0.3f;
         guiTexture.color = color;
         // With a zero transform, pixelInset alone places and sizes the texture in screen pixels.
         transform.position = Vector3.zero;
@@ -27,27 +25,23 @@ public class GUI_Jump_Touch_Script : MonoBehaviour
         
         // The button grows by the helper's width and height, the same amounts added to the
         // joystick ring.
-        float y = (guiTexture.pixelInset.height + JoystickPositioningHelper.guiTextureHeight);
         Rect inset = guiTexture.pixelInset;
-        inset.height = (y);
+        inset.height = guiTexture.pixelInset.height + JoystickPositioningHelper.guiTextureHeight;
         guiTexture.pixelInset = inset;
-        float width = (guiTexture.pixelInset.width + JoystickPositioningHelper.guiTextureWidth);
         inset = guiTexture.pixelInset;
-        inset.width = (width);
+        inset.width = guiTexture.pixelInset.width + JoystickPositioningHelper.guiTextureWidth;
         guiTexture.pixelInset = inset;
         
         // The first term is integer division and is 0 for any width above 1. The right edge
         // therefore sits 100 px from the screen edge: on a 1280-wide screen, a 150 px button
         // starts at x 1030.
-        float x = ((Screen.width / 2) / Screen.width) + Screen.width - guiTexture.pixelInset.width - 100;
         inset = guiTexture.pixelInset;
-        inset.x = (x);
+        inset.x = ((Screen.width / 2) / Screen.width) + Screen.width - guiTexture.pixelInset.width - 100;
         guiTexture.pixelInset = inset;
         // The same integer division gives 0 here, so the button bottom sits 50 px above the screen
         // bottom.
-        int yAxis = ((Screen.height) / 2) / Screen.height + 50;
         inset = guiTexture.pixelInset;
-        inset.y = (yAxis);
+        inset.y = ((Screen.height) / 2) / Screen.height + 50;
         guiTexture.pixelInset = inset;
         
         playerUpgradeScript = (PlayerUpgradeController)(GameObject.Find("Player").GetComponent(typeof(PlayerUpgradeController)));
@@ -90,14 +84,11 @@ public class GUI_Jump_Touch_Script : MonoBehaviour
             canTouch = true;
         }
         
-        int maxTouch = Input.touchCount;
-        if ((maxTouch == 0))
+        if ((Input.touchCount == 0))
         {
             // Idle alpha is 0.3, and a press dims it to 0.2.
-            float alpha = 0.3f;
-            
             Color color = guiTexture.color;
-            color.a = (alpha);
+            color.a = 0.3f;
             guiTexture.color = color;
         }
         else
@@ -111,10 +102,8 @@ public class GUI_Jump_Touch_Script : MonoBehaviour
                     {
                         if ((Input.GetTouch(x).phase == TouchPhase.Began))
                         {
-                            float alpha = 0.2f;
-                            
                             Color color = guiTexture.color;
-                            color.a = (alpha);
+                            color.a = 0.2f;
                             guiTexture.color = color;
                             // The action checks giga arms first, then the code launcher, then a
                             // plain jump.
@@ -146,10 +135,8 @@ public class GUI_Jump_Touch_Script : MonoBehaviour
                 // Any touch ending anywhere on screen restores the idle alpha.
                 if (((Input.GetTouch(x).phase == TouchPhase.Ended) || (Input.GetTouch(x).phase == TouchPhase.Canceled)))
                     {
-                        float alpha = 0.3f;
-                        
                         Color color = guiTexture.color;
-                        color.a = (alpha);
+                        color.a = 0.3f;
                         guiTexture.color = color;
                     }
             }

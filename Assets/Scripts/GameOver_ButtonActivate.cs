@@ -19,7 +19,7 @@ public class GameOver_ButtonActivate : MonoBehaviour
 		yield return new WaitForSeconds(1);
 		// A speed of one third gives a fade of about 3 seconds. With the 1-second wait, input
 		// stays off for roughly 4 seconds.
-		float speed = 0.33333334f;
+		float speed = 1f / 3f;
 		for (float t = 0f; t < 1; t += Time.deltaTime * speed)
 		{
 			Color fadeColor = guiTexture.color;

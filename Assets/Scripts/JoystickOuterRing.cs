@@ -12,22 +12,18 @@ public class JoystickOuterRing : MonoBehaviour
         
         // The ring is shifted by the helper's offsets and grown by the same width and height the
         // jump button gets, so both scale together.
-        float x = guiTexture.pixelInset.x + JoystickPositioningHelper.guiTextureX;
         Rect inset = guiTexture.pixelInset;
-        inset.x = (x);
+        inset.x = guiTexture.pixelInset.x + JoystickPositioningHelper.guiTextureX;
         guiTexture.pixelInset = inset;
-        float y = guiTexture.pixelInset.y + JoystickPositioningHelper.guiTextureY;
         inset = guiTexture.pixelInset;
-        inset.y = (y);
+        inset.y = guiTexture.pixelInset.y + JoystickPositioningHelper.guiTextureY;
         guiTexture.pixelInset = inset;
         
-        x = (guiTexture.pixelInset.width + JoystickPositioningHelper.guiTextureWidth);
         inset = guiTexture.pixelInset;
-        inset.width = (x);
+        inset.width = guiTexture.pixelInset.width + JoystickPositioningHelper.guiTextureWidth;
         guiTexture.pixelInset = inset;
-        y = (guiTexture.pixelInset.height + JoystickPositioningHelper.guiTextureHeight);
         inset = guiTexture.pixelInset;
-        inset.height = (y);
+        inset.height = guiTexture.pixelInset.height + JoystickPositioningHelper.guiTextureHeight;
         guiTexture.pixelInset = inset;
     }
 }

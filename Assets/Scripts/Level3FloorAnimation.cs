@@ -20,7 +20,7 @@ public class Level3FloorAnimation : MonoBehaviour {
 			
 			
 			theCollider.rigidbody.isKinematic = true;
-			cameraToDeactivate = GameObject.Find("xPlayerCamera") as GameObject;
+			cameraToDeactivate = GameObject.Find("xPlayerCamera");
 			cameraToDeactivate.gameObject.SetActive(false);
 			cameraToActivate.gameObject.SetActive(true);
 			animation.animatePhysics = true;

@@ -56,7 +56,7 @@ public class LoadMainMenu : MonoBehaviour {
 				
 				playerCamera.animation.Play("Camera_LevelComplete");
 					
-				playerGO = theCollider.gameObject as GameObject;
+				playerGO = theCollider.gameObject;
 					
 				// Kinematic so physics does not fight the position lerp in FixedUpdate.
 				playerGO.rigidbody.isKinematic = true;
@@ -88,7 +88,7 @@ public class LoadMainMenu : MonoBehaviour {
 				
 				playerCamera.animation.Play("Camera_LevelComplete");
 					
-				playerGO = theCollider.gameObject as GameObject;
+				playerGO = theCollider.gameObject;
 					
 				playerGO.rigidbody.isKinematic = true;
 					

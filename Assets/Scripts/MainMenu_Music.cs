@@ -15,7 +15,7 @@ public class MainMenu_Music
 		if (GameObject.Find ("Music") == null) 
 		{
 			var music = (GameObject)Instantiate(this.musicPrefab, Vector3.zero, Quaternion.identity);
-			((Object)music).name = ((Object)this.musicPrefab).name; //This says that the instantiated prefab will use the name of the prefab given to it.
+			music.name = this.musicPrefab.name; //This says that the instantiated prefab will use the name of the prefab given to it.
 		}
 
 	}

@@ -106,7 +106,7 @@ public class Music_Manager
 	{
 		//This will play a cool moody ambient song when the game determines that a song is not required to playback.
 		this.BGM = 2; //This is the wait state that does not pick for ambient behavior.
-		yield return new WaitForSeconds ((float)waitTime); //This will hold a brief second before possibly we go into the ambient songs.
+		yield return new WaitForSeconds (waitTime); //This will hold a brief second before possibly we go into the ambient songs.
 		if (!audio.isPlaying) //If the audio is not playing this will continue.
 		{
 			// Gives 1 or 2 because the upper bound is excluded.

@@ -125,40 +125,35 @@ public class ObjectTransparency
 		{
 			// Alpha goes back to 1 before the main shader returns, so the object is shown fully
 			// opaque again.
-			var newAlpha = 1.0F;
 			var tempColor = this.placeObjectsHere[0].gameObject.renderer.material.color;
-			tempColor.a = newAlpha;
+			tempColor.a = 1.0F;
 			this.placeObjectsHere[0].gameObject.renderer.material.color = tempColor;
 			this.placeObjectsHere[0].gameObject.renderer.material.shader = this.shaderMain; //Moves back to main shader.
 			if (this.placeObjectsHere.Length >= 2)
 			{
-				var newAlpha2 = 1.0F;
 				var tempColor2 = this.placeObjectsHere[1].gameObject.renderer.material.color;
-				tempColor2.a = newAlpha2;
+				tempColor2.a = 1.0F;
 				this.placeObjectsHere[1].gameObject.renderer.material.color = tempColor2;
 				this.placeObjectsHere[1].gameObject.renderer.material.shader = this.shaderMain;//Turn the shader over main shader.
 			}
 			if (this.placeObjectsHere.Length >= 3)
 			{
-				var newAlpha3 = 1.0F;
 				var tempColor3 = this.placeObjectsHere[2].gameObject.renderer.material.color;
-				tempColor3.a = newAlpha3;
+				tempColor3.a = 1.0F;
 				this.placeObjectsHere[2].gameObject.renderer.material.color = tempColor3;
 				this.placeObjectsHere[2].gameObject.renderer.material.shader = this.shaderMain;//Turn the shader over main shader.
 			}
 			if (this.placeObjectsHere.Length >= 4)
 			{
-				var newAlpha4 = 1.0F;
 				var tempColor4 = this.placeObjectsHere[3].gameObject.renderer.material.color;
-				tempColor4.a = newAlpha4;
+				tempColor4.a = 1.0F;
 				this.placeObjectsHere[3].gameObject.renderer.material.color = tempColor4;
 				this.placeObjectsHere[3].gameObject.renderer.material.shader = this.shaderMain;//Turn the shader over main shader.
 			}
 			if (this.placeObjectsHere.Length >= 5)
 			{
-				var newAlpha5 = 1.0F;
 				var tempColor5 = this.placeObjectsHere[4].gameObject.renderer.material.color;
-				tempColor5.a = newAlpha5;
+				tempColor5.a = 1.0F;
 				this.placeObjectsHere[4].gameObject.renderer.material.color = tempColor5;
 				this.placeObjectsHere[4].gameObject.renderer.material.shader = this.shaderMain;//Turn the shader over main shader.
 			}

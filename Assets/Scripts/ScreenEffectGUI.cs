@@ -73,9 +73,8 @@ public class ScreenEffectGUI : MonoBehaviour
 		var speed = 1.0f / duration;
 		for(var t = 0.0f; t < 1.0f; t += Time.deltaTime * speed)
 		{
-			var i = Mathf.Lerp(startAlpha, endAlpha, t);
 			Color flashColor = guiTexture.color;
-			flashColor.a = i;
+			flashColor.a = Mathf.Lerp(startAlpha, endAlpha, t);
 			guiTexture.color = flashColor;
 			yield return null;
 		}

@@ -132,14 +132,12 @@ public class SectorSelect_ButtonActivate : MonoBehaviour
 			{
 				// The current screen moves from offset 0 to 1 while the next comes in from -1 to
 				// 0.
-				var i = Mathf.Lerp(0, 1, t);
 				Vector2 mainOffset = mainScreen.mainTextureOffset;
-				mainOffset.x = i;
+				mainOffset.x = Mathf.Lerp(0, 1, t);
 				mainScreen.mainTextureOffset = mainOffset;
 				
-				var j = Mathf.Lerp(-1, 0, t);
 				Vector2 secondOffset = secondScreen.mainTextureOffset;
-				secondOffset.x = j;
+				secondOffset.x = Mathf.Lerp(-1, 0, t);
 				secondScreen.mainTextureOffset = secondOffset;
 				
 				yield return null;
@@ -166,14 +164,12 @@ public class SectorSelect_ButtonActivate : MonoBehaviour
 			{
 				// Mirror of the increase: the current screen leaves toward -1 and the previous one
 				// returns from 1.
-				var i = Mathf.Lerp(0, -1, t);
 				Vector2 mainOffset = mainScreen.mainTextureOffset;
-				mainOffset.x = i;
+				mainOffset.x = Mathf.Lerp(0, -1, t);
 				mainScreen.mainTextureOffset = mainOffset;
 				
-				var j = Mathf.Lerp(1, 0, t);
 				Vector2 secondOffset = secondScreen.mainTextureOffset;
-				secondOffset.x = j;
+				secondOffset.x = Mathf.Lerp(1, 0, t);
 				secondScreen.mainTextureOffset = secondOffset;
 				
 				yield return null;

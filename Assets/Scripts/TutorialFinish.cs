@@ -72,7 +72,7 @@ public class TutorialFinish : MonoBehaviour
 
 	audio.Play();
 
-	bgmAudio = (AudioSource)(GameObject.Find("MusicController")).GetComponent(typeof(AudioSource));
+	bgmAudio = (AudioSource)GameObject.Find("MusicController").GetComponent(typeof(AudioSource));
 
 	// Saved before the fades so completion persists even if the scene is left early.
 	PlayerPrefs.SetInt("TutorialComplete", 1);

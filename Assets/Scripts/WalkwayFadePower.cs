@@ -30,9 +30,8 @@ public class WalkwayFadePower : MonoBehaviour
 			else if(poweringDown)
 			{
 				//Change the alpha value of the object to it's power value
-				float alphaValue = powerScript.powerAmount;
 				Color objectColor = renderer.material.color;
-				objectColor.a = alphaValue;
+				objectColor.a = powerScript.powerAmount;
 				renderer.material.color = objectColor;
 			}
 		}
@@ -43,9 +42,8 @@ public class WalkwayFadePower : MonoBehaviour
 			// Turning power off resets the flags so the next power-on fades in again.
 			poweringUp = true;
 			poweringDown = false;
-			int alphaValue = 0;
 			Color objectColor = renderer.material.color;
-			objectColor.a = alphaValue;
+			objectColor.a = 0;
 			renderer.material.color = objectColor;
 		}
 	}
