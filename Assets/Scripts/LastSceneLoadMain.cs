@@ -1,10 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Boo.Lang;
 using UnityEngine;
-using Object = UnityEngine.Object;
-using YieldInstruction = UnityEngine.YieldInstruction;
 
 /// <summary>
 /// Plays the closing teaser: fade from black, camera shake with overlay flicker, teaser pulse and
@@ -41,83 +38,67 @@ public class LastSceneLoadMain : MonoBehaviour
         // The background, teaser and overlay are each set up one rect field at a time, then hidden
         // with alpha zero before anything fades in.
         Rect bgWidthInset = this.comingSoonGuiBackground.pixelInset;
-        int width = Screen.width;
-        bgWidthInset.width = (float) width;
+        bgWidthInset.width = Screen.width;
         this.comingSoonGuiBackground.pixelInset = bgWidthInset;
         Rect bgHeightInset = this.comingSoonGuiBackground.pixelInset;
-        int height = Screen.height;
-        bgHeightInset.height = (float) height;
+        bgHeightInset.height = Screen.height;
         this.comingSoonGuiBackground.pixelInset = bgHeightInset;
         Rect bgXInset = this.comingSoonGuiBackground.pixelInset;
-        float bgX = (float) (Screen.width / 2 / Screen.width) - this.comingSoonGuiBackground.pixelInset.width / 2f;
-        bgXInset.x = bgX;
+        bgXInset.x = (Screen.width / 2 / Screen.width) - this.comingSoonGuiBackground.pixelInset.width / 2f;
         this.comingSoonGuiBackground.pixelInset = bgXInset;
         Rect bgYInset = this.comingSoonGuiBackground.pixelInset;
-        float bgY = (float) (Screen.height / 2 / Screen.height) - this.comingSoonGuiBackground.pixelInset.height / 2f;
-        bgYInset.y = bgY;
+        bgYInset.y = (Screen.height / 2 / Screen.height) - this.comingSoonGuiBackground.pixelInset.height / 2f;
         this.comingSoonGuiBackground.pixelInset = bgYInset;
         Color bgColor = this.comingSoonGuiBackground.color;
-        float bgAlpha = 0.0f;
-        bgColor.a = bgAlpha;
+        bgColor.a = 0.0f;
         this.comingSoonGuiBackground.color = bgColor;
         // This is not yielded, so the two-second fade from black runs alongside the rest of this
         // setup and the 23-second wait.
         this.StartCoroutine_Auto(this.BlackFade(1f, 0.0f, 2f));
-        this.comingSoonGui.texture = (Texture) this.comingSoon;
+        this.comingSoonGui.texture = this.comingSoon;
         Rect guiWidthInset = this.comingSoonGui.pixelInset;
-        int guiWidth = Screen.width / 2;
-        guiWidthInset.width = (float) guiWidth;
+        guiWidthInset.width = Screen.width / 2;
         this.comingSoonGui.pixelInset = guiWidthInset;
         Rect guiHeightInset = this.comingSoonGui.pixelInset;
-        int guiHeight = Screen.height / 2;
-        guiHeightInset.height = (float) guiHeight;
+        guiHeightInset.height = Screen.height / 2;
         this.comingSoonGui.pixelInset = guiHeightInset;
         Rect guiXInset = this.comingSoonGui.pixelInset;
-        float guiX = (float) (Screen.width / 2 / Screen.width) - this.comingSoonGui.pixelInset.width / 2f;
-        guiXInset.x = guiX;
+        guiXInset.x = (Screen.width / 2 / Screen.width) - this.comingSoonGui.pixelInset.width / 2f;
         this.comingSoonGui.pixelInset = guiXInset;
         Rect guiYInset = this.comingSoonGui.pixelInset;
-        float guiY = (float) (Screen.height / 2 / Screen.height) - this.comingSoonGui.pixelInset.height / 2f;
-        guiYInset.y = guiY;
+        guiYInset.y = (Screen.height / 2 / Screen.height) - this.comingSoonGui.pixelInset.height / 2f;
         this.comingSoonGui.pixelInset = guiYInset;
         Color guiColor = this.comingSoonGui.color;
-        float guiAlpha = 0.0f;
-        guiColor.a = guiAlpha;
+        guiColor.a = 0.0f;
         this.comingSoonGui.color = guiColor;
         Rect vagueWidthInset = this.vagueAttackGui.pixelInset;
-        int vagueWidth = Screen.width;
-        vagueWidthInset.width = (float) vagueWidth;
+        vagueWidthInset.width = Screen.width;
         this.vagueAttackGui.pixelInset = vagueWidthInset;
         Rect vagueHeightInset = this.vagueAttackGui.pixelInset;
-        int vagueHeight = Screen.height;
-        vagueHeightInset.height = (float) vagueHeight;
+        vagueHeightInset.height = Screen.height;
         this.vagueAttackGui.pixelInset = vagueHeightInset;
         Rect vagueXInset = this.vagueAttackGui.pixelInset;
-        float vagueX = (float) (Screen.width / 2 / Screen.width) - this.comingSoonGuiBackground.pixelInset.width / 2f;
-        vagueXInset.x = vagueX;
+        vagueXInset.x = (Screen.width / 2 / Screen.width) - this.comingSoonGuiBackground.pixelInset.width / 2f;
         this.vagueAttackGui.pixelInset = vagueXInset;
         Rect vagueYInset = this.vagueAttackGui.pixelInset;
-        float vagueY = (float) (Screen.height / 2 / Screen.height) - this.comingSoonGuiBackground.pixelInset.height / 2f;
-        vagueYInset.y = vagueY;
+        vagueYInset.y = (Screen.height / 2 / Screen.height) - this.comingSoonGuiBackground.pixelInset.height / 2f;
         this.vagueAttackGui.pixelInset = vagueYInset;
         Color vagueColor = this.vagueAttackGui.color;
-        float vagueAlpha = 0.0f;
-        vagueColor.a = vagueAlpha;
+        vagueColor.a = 0.0f;
         this.vagueAttackGui.color = vagueColor;
         // Twenty-three seconds of teaser-free time pass before the shake begins.
-        yield return (YieldInstruction) new WaitForSeconds(23f);
+        yield return new WaitForSeconds(23f);
         // Yielding waits for the full three-second shake before the fade to black starts.
-        yield return (YieldInstruction) this.StartCoroutine_Auto(this.VagueGuiEffect(3));
-        yield return (YieldInstruction) this.StartCoroutine_Auto(this.BlackFade(0.0f, 1f, 1f));
+        yield return this.StartCoroutine_Auto(this.VagueGuiEffect(3));
+        yield return this.StartCoroutine_Auto(this.BlackFade(0.0f, 1f, 1f));
         {
             // Forces the background fully opaque, so the teaser is shown on solid black whatever
             // alpha the fade ended on.
             Color color = this.comingSoonGuiBackground.color;
-            float alpha = 1f;
-            color.a = alpha;
+            color.a = 1f;
             this.comingSoonGuiBackground.color = color;
         }
-        yield return (YieldInstruction) new WaitForSeconds(1f);
+        yield return new WaitForSeconds(1f);
         // t grows by frame time, so the teaser fades in over about one second.
         float t = 0.0f;
         while (t < 1.0)
@@ -126,10 +107,10 @@ public class LastSceneLoadMain : MonoBehaviour
             Color color = this.comingSoonGui.color;
             color.a = alpha;
             this.comingSoonGui.color = color;
-            yield return (YieldInstruction) null;
+            yield return null;
             t += Time.deltaTime;
         }
-        yield return (YieldInstruction) new WaitForSeconds(1.5f);
+        yield return new WaitForSeconds(1.5f);
         int flicker = 0;
         // Not yielded: a one-second shake runs at the same time as the texture flicker below.
         this.StartCoroutine_Auto(this.VagueGuiEffect(1));
@@ -140,22 +121,21 @@ public class LastSceneLoadMain : MonoBehaviour
         {
             if (flicker == 0)
             {
-                (this.comingSoonGui).texture = (Texture) this.comingSoonViral;
+                this.comingSoonGui.texture = this.comingSoonViral;
                 flicker = 1;
             }
             else
             {
-                (this.comingSoonGui).texture = (Texture) this.comingSoon;
+                this.comingSoonGui.texture = this.comingSoon;
                 flicker = 0;
             }
-            yield return (YieldInstruction) null;
+            yield return null;
             t += Time.deltaTime / 0.25f;
         }
-        (this.comingSoonGui).texture = (Texture) this.comingSoonViral;
+        this.comingSoonGui.texture = this.comingSoonViral;
         {
             Color color = this.comingSoonGui.color;
-            float alpha = 1f;
-            color.a = alpha;
+            color.a = 1f;
             this.comingSoonGui.color = color;
         }
         t = 0.0f;
@@ -163,9 +143,9 @@ public class LastSceneLoadMain : MonoBehaviour
         // eight seconds in all.
         while (t < 1.0)
         {
-            yield return (YieldInstruction) this.StartCoroutine_Auto(this.Pulse(1f, 0.5f));
-            yield return (YieldInstruction) this.StartCoroutine_Auto(this.Pulse(0.5f, 1f));
-            yield return (YieldInstruction) null;
+            yield return this.StartCoroutine_Auto(this.Pulse(1f, 0.5f));
+            yield return this.StartCoroutine_Auto(this.Pulse(0.5f, 1f));
+            yield return null;
             t += 0.25f;
         }
         t = 0.0f;
@@ -175,7 +155,7 @@ public class LastSceneLoadMain : MonoBehaviour
             Color color = this.comingSoonGui.color;
             color.a = alpha;
             this.comingSoonGui.color = color;
-            yield return (YieldInstruction) null;
+            yield return null;
             t += Time.deltaTime;
         }
         // The unlock is saved before the level load, so it is already stored when the next scene
@@ -196,7 +176,7 @@ public class LastSceneLoadMain : MonoBehaviour
         this.minA = 0.5f;
         this.maxA = 1f;
         float r = 0.0f;
-        while ((double) r < 1.0)
+        while (r < 1.0)
         {
             // Each offset uses the amount from the previous frame, which fades from 0.25 toward
             // zero.
@@ -204,20 +184,17 @@ public class LastSceneLoadMain : MonoBehaviour
             shakeAmount = Mathf.Lerp(0.25f, 0.0f, r);
             float alpha = UnityEngine.Random.Range(this.minA, this.maxA);
             Color color = this.vagueAttackGui.color;
-            float newAlpha = alpha;
-            color.a = newAlpha;
+            color.a = alpha;
             this.vagueAttackGui.color = color;
             // The flicker range narrows as r grows; at r = 0.5 it is 0.25 to 0.625.
             this.minA = Mathf.Lerp(0.5f, 0.0f, r);
             this.maxA = Mathf.Lerp(1f, 0.25f, r);
-            yield return (YieldInstruction) null;
-            r += Time.deltaTime / (float) length;
+            yield return null;
+            r += Time.deltaTime / length;
         }
         // Hides the overlay once the shake ends.
-        float endAlpha = 0.0f;
         Color endColor = this.vagueAttackGui.color;
-        float finalAlpha = endAlpha;
-        endColor.a = finalAlpha;
+        endColor.a = 0.0f;
         this.vagueAttackGui.color = endColor;
     }
 
@@ -228,14 +205,13 @@ public class LastSceneLoadMain : MonoBehaviour
     public virtual IEnumerator Pulse(float startAlpha, float endAlpha)
     {
         float t = 0.0f;
-        while ((double) t < 1.0)
+        while (t < 1.0)
         {
             float alpha = Mathf.Lerp(startAlpha, endAlpha, t);
             Color color = this.comingSoonGui.color;
-            float value = alpha;
-            color.a = value;
+            color.a = alpha;
             this.comingSoonGui.color = color;
-            yield return (YieldInstruction) null;
+            yield return null;
             t += Time.deltaTime;
         }
     }
@@ -247,21 +223,18 @@ public class LastSceneLoadMain : MonoBehaviour
     public virtual IEnumerator BlackFade(float startAlpha, float endAlpha, float duration)
     {
         float t = 0.0f;
-        while ((double) t < 1.0)
+        while (t < 1.0)
         {
             float alpha = Mathf.Lerp(startAlpha, endAlpha, t);
             Color color = this.comingSoonGuiBackground.color;
-            float value = alpha;
-            color.a = value;
+            color.a = alpha;
             this.comingSoonGuiBackground.color = color;
-            yield return (YieldInstruction) null;
+            yield return null;
             t += Time.deltaTime / duration;
         }
         // The last lerp runs with t below one, so this sets the exact end alpha.
-        float finalAlpha = endAlpha;
         Color endColor = this.comingSoonGuiBackground.color;
-        float endValue = finalAlpha;
-        endColor.a = endValue;
+        endColor.a = endAlpha;
         this.comingSoonGuiBackground.color = endColor;
     }
 
