@@ -13,13 +13,13 @@ public class CameraShake : MonoBehaviour
  
     public virtual void Update()
     {
-        if ((player == null))
+        if (player == null)
         {
             player = GameObject.Find("Player").transform;
         }
         if (shakin)
         {
-            if ((shake > 0))
+            if (shake > 0)
             {
                 // The camera jitters within shakeAmount of its rest offset, 6 up and 6 behind the
                 // player. shake counts down by decreaseFactor per second.
@@ -43,11 +43,11 @@ public class CameraShake : MonoBehaviour
     {
         float speed = 1 / duration;
         float t = 0;
-        while ((t < 1))
+        while (t < 1)
         {
             shakeAmount = Mathf.Lerp(startLevel, endLevel, t);
             yield return null;
-            t = (t + (Time.deltaTime * speed));
+            t = t + Time.deltaTime * speed;
         }
     }
 }

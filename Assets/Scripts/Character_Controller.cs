@@ -10,7 +10,7 @@ public class Character_Controller : MonoBehaviour
  
     public virtual void Start()
     {
-        moveJoystick = (Joystick)(GameObject.Find("Move_Joystick").GetComponent(typeof(Joystick)));
+        moveJoystick = (Joystick)GameObject.Find("Move_Joystick").GetComponent(typeof(Joystick));
     }
  
     public virtual void FixedUpdate()
@@ -18,7 +18,7 @@ public class Character_Controller : MonoBehaviour
         Vector3 dir = new Vector3(moveJoystick.position.x, 0, moveJoystick.position.y);
         Vector2 absPosition = new Vector2(Mathf.Abs(moveJoystick.position.x), Mathf.Abs(moveJoystick.position.y));
         // Force is applied only when the stick is off-centre and the body is not kinematic.
-        if ((Mathf.Max(absPosition.x, absPosition.y) != 0))
+        if (Mathf.Max(absPosition.x, absPosition.y) != 0)
         {
             if (!rigidbody.isKinematic)
             {

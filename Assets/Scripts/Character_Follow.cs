@@ -16,7 +16,7 @@ public class Character_Follow : MonoBehaviour
     /// </summary>
     public virtual void FixedUpdate()
     {
-        if ((Player == null))
+        if (Player == null)
         {
             Player = GameObject.Find("Player").transform;
         }

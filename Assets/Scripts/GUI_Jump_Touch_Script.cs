@@ -44,15 +44,15 @@ public class GUI_Jump_Touch_Script : MonoBehaviour
         inset.y = ((Screen.height) / 2) / Screen.height + 50;
         guiTexture.pixelInset = inset;
         
-        playerUpgradeScript = (PlayerUpgradeController)(GameObject.Find("Player").GetComponent(typeof(PlayerUpgradeController)));
+        playerUpgradeScript = (PlayerUpgradeController)GameObject.Find("Player").GetComponent(typeof(PlayerUpgradeController));
     }
     
     public virtual void Update()
     {
         // The player may not exist yet at Start, so the lookup is retried each frame.
-        if ((playerUpgradeScript == null))
+        if (playerUpgradeScript == null)
         {
-            playerUpgradeScript = (PlayerUpgradeController)(GameObject.Find("Player").GetComponent(typeof(PlayerUpgradeController)));
+            playerUpgradeScript = (PlayerUpgradeController)GameObject.Find("Player").GetComponent(typeof(PlayerUpgradeController));
         }
         else
         {
@@ -75,7 +75,7 @@ public class GUI_Jump_Touch_Script : MonoBehaviour
         }
         
         // A paused game, with timeScale 0, ignores presses.
-        if (((Time.timeScale) == 0))
+        if (Time.timeScale == 0)
         {
             canTouch = false;
         }
@@ -84,7 +84,7 @@ public class GUI_Jump_Touch_Script : MonoBehaviour
             canTouch = true;
         }
         
-        if ((Input.touchCount == 0))
+        if (Input.touchCount == 0)
         {
             // Idle alpha is 0.3, and a press dims it to 0.2.
             Color color = guiTexture.color;
@@ -98,9 +98,9 @@ public class GUI_Jump_Touch_Script : MonoBehaviour
                 // Only a touch that begins inside the button acts, so a finger sliding onto it
                 // does nothing.
                 if (canTouch)
-                    if ((guiTexture.HitTest(Input.GetTouch(x).position)))
+                    if (guiTexture.HitTest(Input.GetTouch(x).position))
                     {
-                        if ((Input.GetTouch(x).phase == TouchPhase.Began))
+                        if (Input.GetTouch(x).phase == TouchPhase.Began)
                         {
                             Color color = guiTexture.color;
                             color.a = 0.2f;
@@ -111,8 +111,8 @@ public class GUI_Jump_Touch_Script : MonoBehaviour
                             {
                                 // animationController stays set after a drop starts, so later
                                 // presses do not start DropObject again while it is set.
-                                gigaLogicScript = (GigaArms_Logic)(GameObject.Find("GA Game Object").GetComponent(typeof(GigaArms_Logic)));
-                                if ((!gigaLogicScript.animationController))
+                                gigaLogicScript = (GigaArms_Logic)GameObject.Find("GA Game Object").GetComponent(typeof(GigaArms_Logic));
+                                if (!gigaLogicScript.animationController)
                                 {
                                     gigaLogicScript.animationController = true;
                                     StartCoroutine(gigaLogicScript.DropObject());
@@ -133,7 +133,7 @@ public class GUI_Jump_Touch_Script : MonoBehaviour
                         }
                     }
                 // Any touch ending anywhere on screen restores the idle alpha.
-                if (((Input.GetTouch(x).phase == TouchPhase.Ended) || (Input.GetTouch(x).phase == TouchPhase.Canceled)))
+                if ((Input.GetTouch(x).phase == TouchPhase.Ended) || (Input.GetTouch(x).phase == TouchPhase.Canceled))
                     {
                         Color color = guiTexture.color;
                         color.a = 0.3f;

@@ -39,7 +39,7 @@ public class MovingPlatform : MonoBehaviour
         audio.loop = true; 
         startPoint = transform.position;
         returnPoint = transform.position;
-        if ((midTransform.Length != 0))
+        if (midTransform.Length != 0)
         {
             endPoint = midTransform[0].position;
             for (int i = 0; i < midTransform.Length; i++)
@@ -76,19 +76,19 @@ public class MovingPlatform : MonoBehaviour
             step = Mathf.Clamp01(step);
             rigidbody.MovePosition(Vector3.Lerp(startPoint, endPoint, step));
         }
-        if ((platfromOption == PlatformOption.BackAndForth))
+        if (platfromOption == PlatformOption.BackAndForth)
         {
             BackAndForth();
         }
         else
         {
-            if ((platfromOption == PlatformOption.OneWay))
+            if (platfromOption == PlatformOption.OneWay)
             {
                 OneWay();
             }
             else
             {
-                if ((platfromOption == PlatformOption.OneShot))
+                if (platfromOption == PlatformOption.OneShot)
                 {
                 }
             }
@@ -101,9 +101,9 @@ public class MovingPlatform : MonoBehaviour
     /// </summary>
     public virtual void BackAndForth()
     {
-        if ((transform.position == endPoint))
+        if (transform.position == endPoint)
         {
-            if ((endPoint == endTransform.position))
+            if (endPoint == endTransform.position)
             {
                 if (isMoving)
                 {
@@ -113,7 +113,7 @@ public class MovingPlatform : MonoBehaviour
             }
             else
             {
-                if ((endPoint == returnPoint))
+                if (endPoint == returnPoint)
                 {
                     if (isMoving)
                     {
@@ -124,12 +124,12 @@ public class MovingPlatform : MonoBehaviour
                 else
                 {
                     // midTransBox is the index of the waypoint being approached.
-                    if (((midTransform.Length != 0) && (endPoint == midTransform[midTransBox].position)))
+                    if ((midTransform.Length != 0) && (endPoint == midTransform[midTransBox].position))
                     {
                         if (movingForward)
                         {
                             startPoint = endPoint;
-                            if ((midTransBox == (midTransform.Length - 1)))
+                            if (midTransBox == (midTransform.Length - 1))
                             {
                                 // This is one past the last index while heading to endTransform,
                                 // so WaitTime(1) can step back to the last waypoint by subtracting
@@ -147,10 +147,10 @@ public class MovingPlatform : MonoBehaviour
                         }
                         else
                         {
-                            if ((movingForward == false))
+                            if (movingForward == false)
                             {
                                 startPoint = endPoint;
-                                if ((midTransBox != 0))
+                                if (midTransBox != 0)
                                 {
                                     midTransBox = midTransBox - 1;
                                     endPoint = midTransform[midTransBox].position;
@@ -176,9 +176,9 @@ public class MovingPlatform : MonoBehaviour
     /// </summary>
     public virtual void OneWay()
     {
-        if ((transform.position == endPoint))
+        if (transform.position == endPoint)
         {
-            if ((endPoint == endTransform.position))
+            if (endPoint == endTransform.position)
             {
                 startPoint = endPoint;
                 endPoint = returnPoint;
@@ -186,7 +186,7 @@ public class MovingPlatform : MonoBehaviour
             }
             else
             {
-                if ((endPoint == returnPoint))
+                if (endPoint == returnPoint)
                 {
                     if (isMoving)
                     {
@@ -196,10 +196,10 @@ public class MovingPlatform : MonoBehaviour
                 }
                 else
                 {
-                    if (((((midTransform.Length != 0) && (endPoint == midTransform[midTransBox].position)) && movingForward)))
+                    if (((midTransform.Length != 0) && (endPoint == midTransform[midTransBox].position)) && movingForward)
                     {
                         startPoint = endPoint;
-                        if ((midTransBox == (midTransform.Length - 1)))
+                        if (midTransBox == (midTransform.Length - 1))
                         {
                             midTransBox = midTransform.Length;
                             endPoint = endTransform.position;
@@ -228,11 +228,11 @@ public class MovingPlatform : MonoBehaviour
         audio.loop = false; 
         float speedIncrease = 1;
         float t = 0;
-        while ((t < 1))
+        while (t < 1)
         {
             speed = Mathf.Lerp(0, maxSpeed, t);
             yield return null;
-            t = (t + (Time.deltaTime * speedIncrease));
+            t = t + Time.deltaTime * speedIncrease;
         }
         speed = maxSpeed;
         audio.clip = loopAudio;
@@ -250,10 +250,10 @@ public class MovingPlatform : MonoBehaviour
         audio.Play();
         audio.loop = false; 
         yield return new WaitForSeconds(waitTime);
-        if ((leg == 0))
+        if (leg == 0)
         {
             startPoint = endPoint;
-            if ((midTransform.Length != 0))
+            if (midTransform.Length != 0)
             {
                 midTransBox = 0;
                 endPoint = midTransform[midTransBox].position;
@@ -267,10 +267,10 @@ public class MovingPlatform : MonoBehaviour
         }
         else
         {
-            if ((leg == 1))
+            if (leg == 1)
             {
                 startPoint = endPoint;
-                if ((midTransform.Length != 0))
+                if (midTransform.Length != 0)
                 {
                     // Relies on midTransBox having been left at midTransform.Length on the way
                     // out.
@@ -286,7 +286,7 @@ public class MovingPlatform : MonoBehaviour
             }
             else
             {
-                if ((leg == 2))
+                if (leg == 2)
                 {
                     startPoint = endPoint;
                     endPoint = returnPoint;
@@ -322,14 +322,14 @@ public class MovingPlatform : MonoBehaviour
     /// </summary>
     public virtual IEnumerator PlatformFade(float startLevel, float endLevel, string shader, int when)
     {
-        if ((when == 0))
+        if (when == 0)
         {
             platformRenderer[0].renderer.material.shader = Shader.Find(shader);
             platformRenderer[1].renderer.material.shader = Shader.Find(shader);
         }
         float speed = 0.4f;
         float t = 0;
-        while ((t < 1))
+        while (t < 1)
         {
             Color firstColor = platformRenderer[0].renderer.material.color;
             firstColor.a = (Mathf.Lerp(startLevel, endLevel, t));
@@ -338,9 +338,9 @@ public class MovingPlatform : MonoBehaviour
             secondColor.a = (Mathf.Lerp(startLevel, endLevel, t));
             platformRenderer[1].renderer.material.color = secondColor;
             yield return null;
-            t = (t + (Time.deltaTime * speed));
+            t = t + Time.deltaTime * speed;
         }
-        if ((when == 1))
+        if (when == 1)
         {
             platformRenderer[0].renderer.material.shader = Shader.Find(shader);
             platformRenderer[1].renderer.material.shader = Shader.Find(shader);
